@@ -1,0 +1,13 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public class UpdateCoins : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}
