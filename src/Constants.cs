@@ -456,4 +456,28 @@ public class Constants {
 	public static readonly string[] tips = new string[]{"Any purchase will remove ads.","Kill animals to earn more experience and coins.","Pick power ups to enhance abilities.","Explore map to find different animals.","Stealth helps you silently kill preys without fight and chase.","Level up improves abilities.","Complete quests to progress in the game.","Unlock mighty Dinosaurus from options menu in gameplay."};
 
 	public static int tutorialLevel = 0;
+
+	/// <summary>
+	/// Animal IDs of PreyBO.animalID, the ones SpawnManager respawns by.
+	/// </summary>
+	public enum AnimalList { Lion = 0, Bear = 2, Zebra = 3, Buffalo = 4, Wolf = 9, Hare = 10, Rat = 11, Stag = 14, Sheep = 15 }
+
+	/// <summary>
+	/// Prey sound numbers of SoundManager.PlayPreySound.
+	/// </summary>
+	public static class SoundIndex
+	{
+		public const int Lion = 0;
+		public const int Bear = 1;
+		public const int Zebra = 2;
+		public const int Buffalo = 3;
+		public const int Wolf = 4;
+		public const int Rat = 9;
+		public const int Hare = 10;
+	}
+
+	/// <summary>
+	/// Sounds of the meat-snatching animals: the lion's roar as it appears, the bear's growl as it runs.
+	/// </summary>
+	public enum SOUND_PREY { SPAWN = SoundIndex.Lion, RUN = SoundIndex.Bear }
 }

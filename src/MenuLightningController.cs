@@ -13,7 +13,7 @@ public class MenuLightningController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (dayNightManager.currentPhase != DayNightController.TimeOfDay.Day)
+        if (dayNightManager.currentPhase != DayNightController.DayPhase.Day)
         {
             if (gameObject.activeSelf)
             {

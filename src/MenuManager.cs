@@ -19,8 +19,6 @@ public class MenuManager : SingeltonBase<MenuManager> {
 		moveCamera = Camera.main.GetComponent<LionSelectionCamera>();
 
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.MAINMENU);
-
-		StartMenu();
 	}
 	
 	void Update () 

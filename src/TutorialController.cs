@@ -12,7 +12,7 @@ public class TutorialController : MonoBehaviour {
     {
         if (ExperienceManager.currentExpLevel == 0)
         {
-            if (GameObject.FindWithTag("DayNightManager").GetComponent<DayNightController>().currentPhase == DayNightController.Phase.DAY)
+            if (GameObject.FindWithTag("DayNightManager").GetComponent<DayNightController>().currentPhase == DayNightController.DayPhase.Day)
             {
                 GameObject.FindWithTag("DayNightManager").GetComponent<DayNightController>().DisableNightEffect();
             }
