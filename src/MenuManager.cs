@@ -271,7 +271,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				
 				case GameManager.GameState.LEVELEXIT:
 					
-					Destroy(GameObject.FindWithTag ("LevelEnd"));
+					Destroy(GameObject.FindWithTag ("LevelExit"));
 				Resources.UnloadUnusedAssets();
 					SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,SingeltonBase<GameManager>.Instance.GetPreviousGameState());
 				break;

@@ -317,6 +317,13 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
+		internal static void Call(MonoBehaviour mb, string name, object argument)
+		{
+			MethodInfo m = FindMethod(mb.GetType(), name, argument == null ? 0 : 1);
+			if (m == null) Debug.LogError(mb.GetType().Name + " has no method " + name);
+			else Call(mb, m, argument == null ? null : new[] { argument });
+		}
+
 		static void Broadcast(string name)
 		{
 			foreach (MonoBehaviour mb in behaviours.ToArray())

@@ -38,12 +38,21 @@ namespace UnityEngine.UI
 		public string onUp { get; set; }
 		public GameObject argument { get; set; }
 
+		// "Component.method" calls that component alone, as an inspector entry does; a bare method
+		// name goes to every script of the target, as SendMessage does.
 		internal void Deliver(string kind)
 		{
 			string method = kind == "click" ? onClick : kind == "down" ? onDown : onUp;
 			if (string.IsNullOrEmpty(method)) return;
 			GameObject receiver = target != null ? target : gameObject;
-			if (argument != null) receiver.SendMessage(method, argument);
+			int dot = method.LastIndexOf('.');
+			if (dot > 0)
+			{
+				foreach (Component c in receiver.components)
+					if (c is MonoBehaviour script && c.GetType().Name == method.Substring(0, dot))
+						EngineLoop.Call(script, method.Substring(dot + 1), argument);
+			}
+			else if (argument != null) receiver.SendMessage(method, argument);
 			else receiver.SendMessage(method);
 		}
 	}
