@@ -423,6 +423,10 @@ public class EventHandler : MonoBehaviour
 	{
 		isPlayerEat = true;
 		GameObject.FindWithTag("Player").GetComponent<PlayerController>().playerEat();
+		if(HoneyComb!=null && Vector3.Distance(player.transform.position,HoneyComb.transform.position) < 2.7f)
+		{
+			HoneyComb.GetComponent<HoneyCombController>().getEaten(0);
+		}
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.PREYEATSOUND);
 	}
 

@@ -149,7 +149,8 @@ public class OptionsUnlockMenu : MonoBehaviour {
                     UserPrefs.remainingAnimalsToUnlock--;
                     // Saved before any UI work, so the unlock persists.
                     UserPrefs.Save();
-                    // Index of the unlocked animal, equal to its panel index.
+                    // Index of the unlocked animal as LevelAnimalUnlockScript names it: 0 stag, 1 rhino,
+                    // 2 lion, 3 elephant.
                     Variables.unlockedAnimal = 0;
                     SetVisibity("Stag");
                     ShowCongrats();
@@ -166,14 +167,14 @@ public class OptionsUnlockMenu : MonoBehaviour {
             }
             else if (Constants.currentAnimalPanel == 1)
             {
-                // Lion costs 1200 coins and follows the same steps as the stag, with index 1.
+                // Lion costs 1200 coins and follows the same steps as the stag, with index 2.
                 if (UserPrefs.totalCoins >= 1200 && UserPrefs.currentLevel >= 1)
                 {
                     UserPrefs.totalCoins = UserPrefs.totalCoins - 1200;
                     UserPrefs.isLionUnlocked = true;
                     UserPrefs.remainingAnimalsToUnlock--;
                     UserPrefs.Save();
-                    Variables.unlockedAnimal = 1;
+                    Variables.unlockedAnimal = 2;
                     SetVisibity("Lion");
                     ShowCongrats();
                     unlockManager.ActivateLion();
@@ -192,7 +193,7 @@ public class OptionsUnlockMenu : MonoBehaviour {
                     UserPrefs.isRhinoUnlocked = true;
                     UserPrefs.remainingAnimalsToUnlock--;
                     UserPrefs.Save();
-                    Variables.unlockedAnimal = 2;
+                    Variables.unlockedAnimal = 1;
                     SetVisibity("Rhino");
                     ShowCongrats();
                     unlockManager.ActivateRhino();

@@ -31,7 +31,7 @@ public class ScreenShot : MonoBehaviour {
 		
 		
 		var bytes = texture.EncodeToPNG();
-		File.WriteAllBytes(Application.dataPath + "Desktop/testscreen-" + count +".png", bytes);
+		File.WriteAllBytes(Path.Combine(Application.dataPath, "testscreen-" + count +".png"), bytes);
 		count++;
 		// The texture is only needed until it is encoded, so it is destroyed after the write.
 		DestroyObject(texture);

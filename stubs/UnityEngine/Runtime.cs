@@ -114,7 +114,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly List<Action> input = new List<Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 		static string pendingScene;
 		static int sceneFrame;
@@ -269,12 +269,11 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name, int parameters = 0)
 		{
-			string key = type.FullName + ":" + name + ":" + parameters;
-			if (methods.TryGetValue(key, out MethodInfo found)) return found;
+			if (methods.TryGetValue((type, name, parameters), out MethodInfo found)) return found;
 			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == name && m.GetParameters().Length == parameters) { found = m; break; }
-			methods[key] = found;
+			methods[(type, name, parameters)] = found;
 			return found;
 		}
 
