@@ -18,6 +18,15 @@ public sealed class Game : IDisposable
 		if (saved.Length > 0) File.WriteAllLines(Path.Combine(Folder, "prefs.txt"), saved);
 	}
 
+	// A veteran's save: the tutorial done and level 1 reached, so play starts unpaused.
+	public static readonly string[] Veteran = { "tutorialDone=True", "gameStarted=True", "currentExpLevel=1", "expNeeded=32" };
+
+	// From the main menu into the gameplay scene with the first animal, the challenge turned down.
+	public string Play(params string[] commands)
+	{
+		return Run(new[] { "tap btn_Play", "tap btn_Play", "wait 1", "tap RejectBtn" }.Concat(commands).ToArray());
+	}
+
 	public string Run(params string[] commands)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" \"" + Folder + "\"")
@@ -34,10 +43,17 @@ public sealed class Game : IDisposable
 		return output;
 	}
 
-	// The line a "show NAME" command printed, the last one when there are several.
-	public static string Shown(string output, string name)
+	// The first line printed after the last time the command was given.
+	public static string After(string output, string command)
 	{
-		return output.Split('\n').Last(l => l.StartsWith(name + ":") || l.StartsWith(name + "(Clone):"));
+		return AfterEach(output, command).LastOrDefault() ?? "";
+	}
+
+	// The first line printed after each time the command was given.
+	public static string[] AfterEach(string output, string command)
+	{
+		string[] lines = output.Split('\n');
+		return Enumerable.Range(0, lines.Length - 1).Where(i => lines[i] == "> " + command).Select(i => lines[i + 1]).ToArray();
 	}
 
 	public string Saved(string key)

@@ -175,14 +175,14 @@ namespace UnityEngine
 		}
 
 		// A tap, press or release reaches the object's Button (or flips its Toggle) in the next
-		// frame's Update; it does nothing when the object or an ancestor is inactive or sits in a
-		// CanvasGroup that is not interactable.
+		// frame's Update. A tap or press does nothing when the object or an ancestor is inactive or
+		// sits in a CanvasGroup that is not interactable; a release reaches the pressed object still.
 		public static void Tap(GameObject go, string kind)
 		{
 			input.Add(() =>
 			{
 				if (go == null || !go.activeInHierarchy) return;
-				for (Transform t = go.transform; t != null; t = t.parent)
+				for (Transform t = go.transform; t != null && kind != "up"; t = t.parent)
 				{
 					CanvasGroup group = t.GetComponent<CanvasGroup>();
 					if (group != null && !group.interactable) return;
