@@ -3,7 +3,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -54,6 +56,13 @@ public sealed class Game : IDisposable
 	{
 		string[] lines = output.Split('\n');
 		return Enumerable.Range(0, lines.Length - 1).Where(i => lines[i] == "> " + command).Select(i => lines[i + 1]).ToArray();
+	}
+
+	// A number a "show" line printed: fill=0.5, or the index-th part of position=(x, y, z).
+	public static float Number(string line, string label, int index = 0)
+	{
+		Match m = Regex.Match(line, label + "=\\(?([-0-9.]+)(?:, ([-0-9.]+), ([-0-9.]+))?");
+		return float.Parse(m.Groups[index + 1].Value, CultureInfo.InvariantCulture);
 	}
 
 	public string Saved(string key)

@@ -1,8 +1,6 @@
 // Jobs 10 to 21 of the gameplay scene, each driven through the host as a user does. The scene's lanes:
 // the Fox north of the start; the cage, the burrow, the pool and a hare east; the stealth and attack
 // items, the sleeping place, the mate and the honeycomb west; carrion and a meat-snatching bear south.
-using System.Globalization;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class GameplayJobs
@@ -10,12 +8,6 @@ public class GameplayJobs
 	static readonly string[] TurnEast = { "stick 1 0", "wait 3.6", "stick 0 0" };
 	static readonly string[] TurnWest = { "stick -1 0", "wait 3.6", "stick 0 0" };
 	static readonly string[] HuntFox = { "stick 0 1", "wait 3", "stick 0 0", "wait 2", "press btn_Attack", "wait 8", "release btn_Attack", "wait 1" };
-
-	static float Number(string line, string label, int index = 0)
-	{
-		Match m = Regex.Match(line, label + "=\\(?([-0-9.]+)(?:, ([-0-9.]+), ([-0-9.]+))?");
-		return float.Parse(m.Groups[index + 1].Value, CultureInfo.InvariantCulture);
-	}
 
 	static string[] Join(params string[][] parts)
 	{
@@ -29,16 +21,16 @@ public class GameplayJobs
 		string output = game.Play(Join(TurnEast, new[] { "show Player", "stick 0 1", "wait 1", "show Player", "tap btn_Run", "wait 1",
 			"show Player", "show EnergyBar", "stick 0 0", "show Player", "wait 3", "show EnergyBar", "show SupportAfricanCheetah1" }));
 		string[] player = Game.AfterEach(output, "show Player");
-		Assert.InRange(Number(player[0], "rotation", 1), 85f, 95f);
+		Assert.InRange(Game.Number(player[0], "rotation", 1), 85f, 95f);
 		Assert.Contains("animator=[IsLocomotion]", player[1]);
-		float walked = Number(player[1], "position");
+		float walked = Game.Number(player[1], "position");
 		Assert.InRange(walked, 2.5f, 3.5f);
-		Assert.InRange(Number(player[2], "position") - walked, 7f, 8.5f);
+		Assert.InRange(Game.Number(player[2], "position") - walked, 7f, 8.5f);
 		Assert.Contains("animator=[IsIdle]", player[3]);
 		string[] energy = Game.AfterEach(output, "show EnergyBar");
-		Assert.InRange(Number(energy[0], "fill"), 0.8f, 0.99f);
-		Assert.True(Number(energy[1], "fill") > Number(energy[0], "fill"));
-		Assert.True(Number(Game.After(output, "show SupportAfricanCheetah1"), "position") > 4f);
+		Assert.InRange(Game.Number(energy[0], "fill"), 0.8f, 0.99f);
+		Assert.True(Game.Number(energy[1], "fill") > Game.Number(energy[0], "fill"));
+		Assert.True(Game.Number(Game.After(output, "show SupportAfricanCheetah1"), "position") > 4f);
 	}
 
 	[Fact]
@@ -51,7 +43,7 @@ public class GameplayJobs
 		Assert.Contains("animator=[IsDeath]", Game.After(output, "show Fox"));
 		Assert.Contains("text=\"+50$\"", Game.After(output, "show CoinsWon"));
 		Assert.Contains("text=\"+14XP\"", Game.After(output, "show XPWon"));
-		Assert.InRange(Number(Game.After(output, "show HealthBarPanel/HealthBar"), "fill"), 0.5f, 0.99f);
+		Assert.InRange(Game.Number(Game.After(output, "show HealthBarPanel/HealthBar"), "fill"), 0.5f, 0.99f);
 	}
 
 	[Fact]
@@ -59,7 +51,7 @@ public class GameplayJobs
 	{
 		using Game game = new Game(Game.Veteran);
 		string output = game.Play(Join(TurnEast, new[] { "show Hare", "stick 0 1", "wait 8", "show Hare", "wait 2", "show Hare" }));
-		float[] x = System.Array.ConvertAll(Game.AfterEach(output, "show Hare"), l => Number(l, "position"));
+		float[] x = System.Array.ConvertAll(Game.AfterEach(output, "show Hare"), l => Game.Number(l, "position"));
 		Assert.Equal(40f, x[0], 1);
 		Assert.True(x[2] > x[1] + 2f);
 	}
@@ -70,11 +62,11 @@ public class GameplayJobs
 		using Game game = new Game(Game.Veteran);
 		string output = game.Play(Join(HuntFox, new[] { "wait 20", "show HungerBar", "show EatButtonPanel", "press btn_Eat", "wait 1", "show EatProgressBar",
 			"wait 1.5", "release btn_Eat", "show HungerBar", "show Fox", "show CoinsWon", "show XPWon", "wait 60", "show Fox" }));
-		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Number(l, "fill"));
+		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Game.Number(l, "fill"));
 		Assert.True(hunger[0] < 0.95f);
 		Assert.True(hunger[1] > hunger[0]);
 		Assert.Contains("alpha=1.00", Game.After(output, "show EatButtonPanel"));
-		Assert.InRange(Number(Game.After(output, "show EatProgressBar"), "fill"), 0.4f, 0.6f);
+		Assert.InRange(Game.Number(Game.After(output, "show EatProgressBar"), "fill"), 0.4f, 0.6f);
 		Assert.Equal("no object Fox", Game.AfterEach(output, "show Fox")[0]);
 		Assert.Contains("text=\"+10$\"", Game.After(output, "show CoinsWon"));
 		Assert.Contains("text=\"+3XP\"", Game.After(output, "show XPWon"));
@@ -88,7 +80,7 @@ public class GameplayJobs
 		string output = game.Play(Join(TurnEast, new[] { "stick 0 1", "wait 11.3", "stick 0 0", "show DrinkButtonPanel", "press btn_Drink",
 			"wait 5", "show DrinkProgressBar", "release btn_Drink" }));
 		Assert.Contains("alpha=1.00", Game.After(output, "show DrinkButtonPanel"));
-		Assert.InRange(Number(Game.After(output, "show DrinkProgressBar"), "fill"), 0.9f, 0.95f);
+		Assert.InRange(Game.Number(Game.After(output, "show DrinkProgressBar"), "fill"), 0.9f, 0.95f);
 	}
 
 	[Fact]
@@ -101,7 +93,7 @@ public class GameplayJobs
 			"stick 0 1", "wait 1.5", "stick 0 0", "wait 7", "stick 0 -1", "wait 5", "stick 0 0", "show DigButtonPanel" }));
 		string[] panel = Game.AfterEach(output, "show DigButtonPanel");
 		Assert.Contains("alpha=1.00", panel[0]);
-		Assert.InRange(Number(Game.After(output, "show DigProgressBar"), "fill"), 0.6f, 0.7f);
+		Assert.InRange(Game.Number(Game.After(output, "show DigProgressBar"), "fill"), 0.6f, 0.7f);
 		Assert.Contains("active=True", Game.After(output, "show CongratulationsMenu"));
 		Assert.Contains("alpha=0.00", panel[1]);
 		Assert.Contains("alpha=1.00", panel[2]);
@@ -116,7 +108,7 @@ public class GameplayJobs
 		Assert.Contains("alpha=1.00", Game.After(output, "show SleepButtonPanel"));
 		Assert.Contains("active=True", Game.After(output, "show CongratulationsMenu"));
 		Assert.Contains("active=True", Game.After(output, "show NightEffect"));
-		Assert.True(Number(Game.AfterEach(output, "show HungerBar")[0], "fill") < 1f);
+		Assert.True(Game.Number(Game.AfterEach(output, "show HungerBar")[0], "fill") < 1f);
 		Assert.Contains("fill=1.000", Game.After(output, "show HungerBar"));
 	}
 
@@ -129,7 +121,7 @@ public class GameplayJobs
 		Assert.Contains("alpha=1.00", Game.After(output, "show MateButtonPanel"));
 		string[] member = Game.AfterEach(output, "show SupportAfricanCheetah1");
 		Assert.Contains("active=True", member[0]);
-		Assert.True(Number(member[1], "position") < Number(member[0], "position") - 3f);
+		Assert.True(Game.Number(member[1], "position") < Game.Number(member[0], "position") - 3f);
 		Assert.Contains("active=True", Game.After(output, "show CongratulationsMate"));
 		Assert.Equal("True", game.Saved("supportAnimal1"));
 		Assert.Equal("1", game.Saved("Family1Counter"));
@@ -189,7 +181,7 @@ public class GameplayJobs
 		Assert.Contains("renderer=True", Game.After(output, "show iron_cage"));
 		Assert.Contains("renderer=False", Game.After(output, "show Cage/iron_cage"));
 		Assert.Contains("animator=[IsLocomotion]", Game.After(output, "show OriginalWolf"));
-		Assert.True(Number(Game.After(output, "show Cage/OriginalWolf"), "position", 2) > Number(Game.After(output, "show OriginalWolf"), "position", 2) + 2f);
+		Assert.True(Game.Number(Game.After(output, "show Cage/OriginalWolf"), "position", 2) > Game.Number(Game.After(output, "show OriginalWolf"), "position", 2) + 2f);
 		Assert.Contains("text=\"+20$\"", Game.After(output, "show CoinsWon"));
 		Assert.Contains("text=\"+10XP\"", Game.After(output, "show XPWon"));
 	}
