@@ -52,6 +52,12 @@ public class StealthEffectController : MonoBehaviour {
 		if (Variables.isStealth) {
 			effectTransform.Rotate(rotationFactor * 2 * Time.deltaTime, rotationFactor * 4 * Time.deltaTime, 0);
 		}
+		if (currentStealthTimer > 0) {
+			currentStealthTimer -= Time.deltaTime * stealthDecrementRate;
+		}
+		else {
+			endStealth();
+		}
 	}
 	
 	public void endStealth () {

@@ -138,19 +138,21 @@ public class GameplayJobs
 	}
 
 	[Fact]
-	public void Stealth_BuyChargesUseOneAndThePredatorDoesNotDetect()
+	public void Stealth_BuyChargesUseOneThePredatorDoesNotDetectAndItEnds()
 	{
 		using Game game = new Game(Join(Game.Veteran, new[] { "totalCoins=1500" }));
 		string output = game.Play("tap btn_Stealth", "tap btn_Cancel", "show BuyMoreStealth", "tap btn_Stealth", "show lbl_StealthPrice", "tap btn_Buy",
 			"tap btn_Stealth", "show lbl_StealthCounter", "show Player/StealthEffectAlternative", "stick 0 1", "wait 3", "stick 0 0", "wait 5",
-			"show HealthBarPanel/HealthBar");
+			"show HealthBarPanel/HealthBar", "wait 93", "show StealthEffectAlternative", "tap btn_Stealth", "show btn_Stealth/lbl_StealthCounter");
 		Assert.Equal("no object BuyMoreStealth", Game.After(output, "show BuyMoreStealth"));
 		Assert.Contains("text=\"1000\"", Game.After(output, "show lbl_StealthPrice"));
 		Assert.Contains("text=\"4\"", Game.After(output, "show lbl_StealthCounter"));
 		Assert.Contains("active=True", Game.After(output, "show Player/StealthEffectAlternative"));
-		Assert.DoesNotContain("DetectFox", output);
+		Assert.DoesNotContain("DetectFox", output.Substring(0, output.IndexOf("> wait 93")));
 		Assert.Contains("fill=1.000", Game.After(output, "show HealthBarPanel/HealthBar"));
-		Assert.Equal("4", game.Saved("stealthCounter"));
+		Assert.Equal("no object StealthEffectAlternative", Game.After(output, "show StealthEffectAlternative"));
+		Assert.Contains("text=\"3\"", Game.After(output, "show btn_Stealth/lbl_StealthCounter"));
+		Assert.Equal("3", game.Saved("stealthCounter"));
 		Assert.Equal("500", game.Saved("totalCoins"));
 	}
 
@@ -215,5 +217,19 @@ public class GameplayJobs
 		Assert.Equal("4", game.Saved("currentExpLevel"));
 		Assert.Equal("True", game.Saved("isStagUnlocked"));
 		Assert.Contains("active=True", Game.After(game.Play("show Stag"), "show Stag"));
+	}
+
+	[Fact]
+	public void Honeycomb_HoldingEatShrinksItAwayPayingCoinsAndXP()
+	{
+		using Game game = new Game(Game.Veteran);
+		string output = game.Play(Join(TurnWest, new[] { "stick 0 1", "wait 13.6", "stick 0 0", "wait 2", "show EatButtonPanel", "show HungerBar",
+			"press btn_Eat", "wait 2.2", "release btn_Eat", "show HoneyComb", "show HungerBar", "show CoinsWon", "show XPWon" }));
+		Assert.Contains("alpha=1.00", Game.After(output, "show EatButtonPanel"));
+		Assert.Equal("no object HoneyComb", Game.After(output, "show HoneyComb"));
+		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Game.Number(l, "fill"));
+		Assert.True(hunger[1] > hunger[0]);
+		Assert.Contains("text=\"+10$\"", Game.After(output, "show CoinsWon"));
+		Assert.Contains("text=\"+2XP\"", Game.After(output, "show XPWon"));
 	}
 }
