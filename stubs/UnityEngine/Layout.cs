@@ -62,7 +62,7 @@ namespace UnityEngine
 			{
 				GameObject source = Resources.Load(prefab.GetString()) as GameObject;
 				if (source == null) throw new InvalidDataException("layout: no prefab " + prefab.GetString());
-				go = EngineLoop.Copy(source, parent, new Dictionary<object, object>());
+				go = EngineLoop.Copy(source, parent, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
 				if (e.TryGetProperty("name", out JsonElement rename)) go.name = rename.GetString();
 			}
 			else

@@ -112,7 +112,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Invocation> invocations = new List<Invocation>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
 		static readonly List<Action> input = new List<Action>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
@@ -234,8 +234,9 @@ namespace UnityEngine
 			GUI.draws.Clear();
 			Broadcast("OnGUI");
 			RunRoutines(true);
-			foreach (KeyValuePair<Object, float> d in destroys.ToArray())
-				if (d.Value <= Time.time + 1e-4f) { destroys.Remove(d); DestroyNow(d.Key); }
+			List<(Object target, float due)> due = destroys.FindAll(d => d.due <= Time.time + 1e-4f);
+			destroys.RemoveAll(d => d.due <= Time.time + 1e-4f);
+			foreach ((Object target, float _) in due) DestroyNow(target);
 			if (pendingScene != null && frameCount >= sceneFrame) LoadPendingScene();
 			Input.keysDown.Clear();
 			Input.mouseDown = false;
@@ -477,7 +478,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			Dictionary<object, object> map = new Dictionary<object, object>();
+			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = Copy(original as GameObject ?? ((Component)original).gameObject, null, map);
 			copy.name += "(Clone)";
 			if (position.HasValue)
@@ -562,7 +563,7 @@ namespace UnityEngine
 
 		internal static void DestroyLater(Object obj, float delay)
 		{
-			destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+			destroys.Add((obj, Time.time + delay));
 		}
 
 		internal static void DestroyNow(Object obj)
