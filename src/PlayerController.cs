@@ -787,7 +787,8 @@ public class PlayerController : MonoBehaviour
 			{
 				if(array[i].CompareTag("Type1Animal"))
 				{
-                    if (Vector3.Distance(playerTransform.position, array[i].gameObject.transform.position) < 7.0f && array[i].GetComponent<Type1NPCAnimalController>().getDeathStatus())
+                    Type1NPCAnimalController type1Controller = array[i].GetComponent<Type1NPCAnimalController>();
+                    if (Vector3.Distance(playerTransform.position, array[i].gameObject.transform.position) < 7.0f && (type1Controller != null ? type1Controller.getDeathStatus() : array[i].GetComponent<MeatSnatchAnimalController>().getDeathStatus()))
                     {
 						isEat=true;
 						eatAnimation();
@@ -955,7 +956,14 @@ public class PlayerController : MonoBehaviour
         {
             if (attackedAnimal.CompareTag("Type1Animal"))
             {
-                attackedAnimal.GetComponent<Type1NPCAnimalController>().bodyBeingEaten();
+                if (attackedAnimal.GetComponent<Type1NPCAnimalController>() != null)
+                {
+                    attackedAnimal.GetComponent<Type1NPCAnimalController>().bodyBeingEaten();
+                }
+                else
+                {
+                    attackedAnimal.GetComponent<MeatSnatchAnimalController>().bodyBeingEaten();
+                }
             }
 
             if (attackedAnimal.CompareTag("Type2Animal"))

@@ -232,4 +232,30 @@ public class GameplayJobs
 		Assert.Contains("text=\"+10$\"", Game.After(output, "show CoinsWon"));
 		Assert.Contains("text=\"+2XP\"", Game.After(output, "show XPWon"));
 	}
+
+	[Fact]
+	public void Carrion_EatenBesideTheMeatSnatchingBearRefillsHungerAndPaysXP()
+	{
+		using Game game = new Game(Game.Veteran);
+		string output = game.Play("stick 1 0", "wait 7.2", "stick 0 1", "wait 6.2", "stick 0 0", "show EatButtonPanel", "show HungerBar", "show Bear",
+			"press btn_Eat", "wait 2.3", "release btn_Eat", "show Carrion", "show HungerBar", "show ExperiencePercentage");
+		Assert.Contains("alpha=1.00", Game.After(output, "show EatButtonPanel"));
+		Assert.Contains("animator=[IsAttack]", Game.After(output, "show Bear"));
+		Assert.DoesNotContain("Exception", output);
+		Assert.Equal("no object Carrion", Game.After(output, "show Carrion"));
+		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Game.Number(l, "fill"));
+		Assert.True(hunger[1] > hunger[0]);
+		Assert.Contains("text=\"19 %\"", Game.After(output, "show ExperiencePercentage"));
+	}
+
+	[Fact]
+	public void Family_AJoinedMemberAttacksThePlayersTarget()
+	{
+		using Game game = new Game(Join(Game.Veteran, new[] { "supportAnimal1=True", "Family1Counter=1" }));
+		string output = game.Play("stick 0 1", "wait 3", "stick 0 0", "wait 2", "press btn_Attack", "wait 4", "release btn_Attack",
+			"show SupportAfricanCheetah1", "show Fox/Canvas/HealthBar", "wait 3", "show Fox/Canvas/HealthBar");
+		Assert.Contains("IsAttack", Game.After(output, "show SupportAfricanCheetah1"));
+		string[] fox = Game.AfterEach(output, "show Fox/Canvas/HealthBar");
+		Assert.True(Game.Number(fox[1], "slider") < Game.Number(fox[0], "slider") - 0.1f);
+	}
 }
