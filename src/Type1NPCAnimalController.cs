@@ -551,6 +551,13 @@ public class Type1NPCAnimalController : MonoBehaviour
         }
     }
 
+    void hideEatBar()
+    {
+        eatButtonPanel.interactable = false;
+        eatButtonPanel.blocksRaycasts = false;
+        eatButtonPanel.alpha = 0;
+    }
+
     public bool getDeathStatus()
     {
         return isDead;

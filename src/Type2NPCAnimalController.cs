@@ -419,6 +419,13 @@ public class Type2NPCAnimalController : MonoBehaviour
 			Invoke ("hideEatBar", 10f);
 		}
 	}
+
+	void hideEatBar ()
+	{
+		eatButtonPanel.interactable = false;
+		eatButtonPanel.blocksRaycasts = false;
+		eatButtonPanel.alpha = 0f;
+	}
 	
 	public bool getDeathStatus()
 	{

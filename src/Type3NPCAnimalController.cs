@@ -348,6 +348,12 @@ public class Type3NPCAnimalController : MonoBehaviour
 		}		
 	}
 
+	void hideEatBar(){
+		eatButtonPanel.interactable = false;
+		eatButtonPanel.blocksRaycasts = false;
+		eatButtonPanel.alpha = 0;
+	}
+
 	public bool getDeathStatus()
 	{
 		return isDead;

@@ -34,16 +34,20 @@ public class GameplayJobs
 	}
 
 	[Fact]
-	public void Hunt_HoldingAttackKillsTheFoxWhichHitsBackAndPaysCoinsAndXP()
+	public void Hunt_HoldingAttackKillsTheFoxWhichHitsBackPaysAndOffersTheBodyForTenSeconds()
 	{
 		using Game game = new Game(Game.Veteran);
-		string output = game.Play(Join(HuntFox, new[] { "show Fox/Canvas/HealthBar", "show Fox", "show CoinsWon", "show XPWon", "show HealthBarPanel/HealthBar" }));
+		string output = game.Play(Join(HuntFox, new[] { "show Fox/Canvas/HealthBar", "show Fox", "show CoinsWon", "show XPWon", "show HealthBarPanel/HealthBar",
+			"show EatButtonPanel", "wait 10", "show EatButtonPanel" }));
 		Assert.Contains("GAManager: design event GamePlay::DetectFox", output);
 		Assert.Contains("slider=0.000", Game.After(output, "show Fox/Canvas/HealthBar"));
 		Assert.Contains("animator=[IsDeath]", Game.After(output, "show Fox"));
 		Assert.Contains("text=\"+50$\"", Game.After(output, "show CoinsWon"));
 		Assert.Contains("text=\"+14XP\"", Game.After(output, "show XPWon"));
 		Assert.InRange(Game.Number(Game.After(output, "show HealthBarPanel/HealthBar"), "fill"), 0.5f, 0.99f);
+		string[] eatPanel = Game.AfterEach(output, "show EatButtonPanel");
+		Assert.Contains("alpha=1.00", eatPanel[0]);
+		Assert.Contains("alpha=0.00", eatPanel[1]);
 	}
 
 	[Fact]
@@ -59,8 +63,8 @@ public class GameplayJobs
 	[Fact]
 	public void Eat_HoldingEatRefillsHungerDrainsTheBarDissolvesTheBodyAndItRespawns()
 	{
-		using Game game = new Game(Game.Veteran);
-		string output = game.Play(Join(HuntFox, new[] { "wait 20", "show HungerBar", "show EatButtonPanel", "press btn_Eat", "wait 1", "show EatProgressBar",
+		using Game game = new Game(Join(Game.Veteran, new[] { "currentQuest=1" }));
+		string output = game.Play(Join(HuntFox, new[] { "show HungerBar", "show EatButtonPanel", "press btn_Eat", "wait 1", "show EatProgressBar",
 			"wait 1.5", "release btn_Eat", "show HungerBar", "show Fox", "show CoinsWon", "show XPWon", "wait 60", "show Fox" }));
 		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Game.Number(l, "fill"));
 		Assert.True(hunger[0] < 0.95f);
