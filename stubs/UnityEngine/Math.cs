@@ -187,11 +187,10 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 	}
 
-	// Seeded with a fixed value so that a run of the host repeats exactly; InitState changes it.
+	// Seeded with a fixed value so that a run of the host repeats exactly.
 	public static class Random
 	{
-		static System.Random generator = new System.Random(1);
-		public static void InitState(int seed) { generator = new System.Random(seed); }
+		static readonly System.Random generator = new System.Random(1);
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}

@@ -189,7 +189,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -201,7 +200,6 @@ namespace UnityEngine
 		public void CancelInvoke() { EngineLoop.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvokes(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -215,7 +213,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return localPositionField; } set { localPositionField = value; } }
 		public Quaternion localRotation { get { return localRotationField; } set { localRotationField = value; } }
 		public Vector3 localScale { get { return localScaleField; } set { localScaleField = value; } }
-		public Vector3 localEulerAngles { get { return localRotationField.eulerAngles; } set { localRotationField = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -234,22 +231,22 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Transform parent { get { return parentField; } set { SetParent(value, true); } }
-		public Transform root { get { return parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
-
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-		public void SetParent(Transform newParent, bool worldPositionStays)
+		// A new parent keeps the world position and rotation, as in Unity.
+		public Transform parent
 		{
-			Vector3 p = position;
-			Quaternion r = rotation;
-			parentField?.children.Remove(this);
-			parentField = newParent;
-			newParent?.children.Add(this);
-			if (worldPositionStays) { position = p; rotation = r; }
+			get { return parentField; }
+			set
+			{
+				Vector3 p = position;
+				Quaternion r = rotation;
+				parentField?.children.Remove(this);
+				parentField = value;
+				value?.children.Add(this);
+				position = p;
+				rotation = r;
+			}
 		}
-
-		public Transform GetChild(int index) { return children[index]; }
+		public Transform root { get { return parentField == null ? this : parentField.root; } }
 
 		public Transform Find(string name)
 		{

@@ -20,9 +20,7 @@ namespace UnityEngine.UI
 	public class Slider : Behaviour
 	{
 		float current;
-		public float minValue { get; set; }
-		public float maxValue { get; set; } = 1f;
-		public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
+		public float value { get { return current; } set { current = Mathf.Clamp(value, 0f, 1f); } }
 	}
 
 	public class Toggle : Behaviour
