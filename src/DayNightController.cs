@@ -1,7 +1,8 @@
 /*
  * Moves the day through Dawn, Day, Dusk and Night, a quarter of dayLength each, starting at the
- * beginning of Day. The night effect shows at night; the night sounds, the rain and the thunder
- * start at night and stop by day.
+ * beginning of Day. The night effect shows at night; the night music, the rain and the thunder
+ * start at night; by day the rain and the thunder stop, and the night music plays on until the next
+ * music change.
  */
 using UnityEngine;
 

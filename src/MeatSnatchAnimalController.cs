@@ -479,6 +479,8 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 	public void death() {
 		EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
 		eventHandler.SetExtraScore("+20$");
+		// Each hit on the body calls this again; the kill pays once.
+		if (!isDead) UserPrefs.totalCoins += 20;
 		eventHandler.SetExtraXP("+5XP");
 		isDead = true;
 		eatProgressBar.fillAmount = 1;
@@ -495,7 +497,6 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 	
 	public void bodyBeingEaten() {
 		if (!isEaten) {
-			isEaten = true;
 			EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
 			eventHandler.hungerGain (0.6f);
 		}
@@ -505,6 +506,8 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 		if (!isEaten) {
 			EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
 			eventHandler.SetExtraScore("+20$");
+			UserPrefs.totalCoins += 20;
+			GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(5);
 			eventHandler.SetExtraXP("+5XP");
 			isEaten = true;
 			GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().saveAnimalTransform(toSpawnObject);

@@ -1,6 +1,7 @@
 /*
- * Each frame it compares the DayNightController phase with Day, deactivates its own object outside
- * Day and enables it during Day, changing state only on a transition.
+ * Every 0.1 s it compares the DayNightController phase with Day, deactivates its own object outside
+ * Day and enables it during Day, changing state only on a transition. The check is an InvokeRepeating,
+ * which goes on while the object is inactive, as Update does not.
  */
 using UnityEngine;
 
@@ -9,10 +10,10 @@ public class MenuLightningController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         dayNightManager = GameObject.FindWithTag("DayNightManager").GetComponent<DayNightController>();
+        InvokeRepeating("CheckPhase", 0f, 0.1f);
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	void CheckPhase () {
         if (dayNightManager.currentPhase != DayNightController.DayPhase.Day)
         {
             if (gameObject.activeSelf)

@@ -227,6 +227,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 					{
 						Destroy(tempObj);
 				Resources.UnloadUnusedAssets();
+						SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,SingeltonBase<GameManager>.Instance.GetPreviousGameState());
 					}
 					break;
 				case GameManager.GameState.OUTOFCOINS:

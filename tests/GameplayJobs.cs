@@ -138,7 +138,9 @@ public class GameplayJobs
 	public void Mate_AppearsFromLevelFive(string level, string shown)
 	{
 		using Game game = new Game("tutorialDone=True", "gameStarted=True", "currentExpLevel=" + level, "expNeeded=210");
-		Assert.Contains("active=" + shown, Game.After(game.Play("show Mate"), "show Mate"));
+		string output = game.Play("show Mate", "show MateButtonPanel");
+		Assert.Contains("active=" + shown, Game.After(output, "show Mate"));
+		Assert.Contains("alpha=0.00", Game.After(output, "show MateButtonPanel"));
 	}
 
 	[Fact]
@@ -250,6 +252,20 @@ public class GameplayJobs
 		float[] hunger = System.Array.ConvertAll(Game.AfterEach(output, "show HungerBar"), l => Game.Number(l, "fill"));
 		Assert.True(hunger[1] > hunger[0]);
 		Assert.Contains("text=\"19 %\"", Game.After(output, "show ExperiencePercentage"));
+	}
+
+	[Fact]
+	public void MeatSnatcher_ItsKillAndItsEatenBodyPayWhatTheyShowAndItComesBack()
+	{
+		using Game game = new Game(Join(Game.Veteran, new[] { "totalCoins=100", "AttackBarCounter=10", "HealthBarCounter=10", "stealthCounter=1" }));
+		string output = game.Play("stick 1 0", "wait 7.2", "stick 0 1", "wait 6.2", "stick 0 0", "press btn_Attack", "wait 70", "release btn_Attack",
+			"show Bear", "press btn_Eat", "wait 9", "release btn_Eat", "show Bear", "wait 60", "show Bear", "tap btn_Stealth");
+		string[] bear = Game.AfterEach(output, "show Bear");
+		Assert.Contains("animator=[IsDeath]", bear[0]);
+		Assert.Equal("no object Bear", bear[1]);
+		Assert.Contains("Bear: active=True", bear[2]);
+		Assert.Equal("140", game.Saved("totalCoins"));
+		Assert.Equal("38", game.Saved("totalExpEarned"));
 	}
 
 	[Fact]

@@ -135,7 +135,7 @@ public class MenuJobs
 		using Game game = new Game("totalCoins=2000");
 		string output = game.Run("tap btn_Family", "show Member1BarPanel", "tap btn_Member1Purchase", "show Member1Bar_1", "show lbl_Member1Price",
 			"tap btn_Member1Purchase", "show Member1Bar_2", "show FamilyMenu/lbl_Member1Price", "show FamilyMenu/lbl_Coins", "tap btn_Member2Purchase",
-			"tap btn_Settings", "show LevelSettings");
+			"tap btn_Settings", "show LevelSettings", "key Escape", "tap FamilyMenu/btn_Store", "tap StoreMenu/btn_Back", "show FamilyMenu");
 		Assert.Contains("active=False", Game.After(output, "show Member1BarPanel"));
 		Assert.Contains("sprite=bar-fill", Game.After(output, "show Member1Bar_1"));
 		Assert.Contains("text=\"500\"", Game.After(output, "show lbl_Member1Price"));
@@ -144,6 +144,7 @@ public class MenuJobs
 		Assert.Contains("text=\"500\"", Game.After(output, "show FamilyMenu/lbl_Coins"));
 		Assert.Contains("StoreManager: PurchasePackage com.brilaro.cheetah.coins2500", output);
 		Assert.Contains("active=True", Game.After(output, "show LevelSettings"));
+		Assert.Contains("active=True", Game.After(output, "show FamilyMenu"));
 		Assert.Equal("True", game.Saved("supportAnimal1"));
 		Assert.Equal("2", game.Saved("Family1Counter"));
 		Assert.Equal("False", game.Saved("supportAnimal2"));

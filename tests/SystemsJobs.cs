@@ -128,14 +128,16 @@ public class SystemsJobs
 	}
 
 	[Fact]
-	public void DayAndNight_NightBringsItsEffectSoundsRainAndThunderAndTheLightningGoes()
+	public void DayAndNight_NightBringsItsEffectSoundsRainAndThunderAndTheLightningGoesTillDay()
 	{
 		using Game game = new Game(Game.Veteran);
 		string output = game.Play("show Lightning", "show NightEffect", "wait 122", "show Lightning", "show NightEffect", "show SoundManager",
-			"show SoundManager/RainThunder", "show SoundManager/Effects", "show Player", "show Rain", "wait 60", "show SoundManager/RainThunder");
-		Assert.Contains("active=True", Game.AfterEach(output, "show Lightning")[0]);
+			"show SoundManager/RainThunder", "show SoundManager/Effects", "show Player", "show Rain", "wait 60", "show SoundManager/RainThunder", "wait 80", "show Lightning");
+		string[] lightning = Game.AfterEach(output, "show Lightning");
+		Assert.Contains("active=True", lightning[0]);
 		Assert.Contains("active=False", Game.AfterEach(output, "show NightEffect")[0]);
-		Assert.Contains("active=False", Game.After(output, "show Lightning"));
+		Assert.Contains("active=False", lightning[1]);
+		Assert.Contains("active=True", lightning[2]);
 		Assert.Contains("active=True", Game.After(output, "show NightEffect"));
 		Assert.Contains("audio=nightBGSound", Game.After(output, "show SoundManager"));
 		Assert.Contains("audio=rainSound playing=True", Game.AfterEach(output, "show SoundManager/RainThunder")[0]);
