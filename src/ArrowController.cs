@@ -18,7 +18,7 @@ public class ArrowController : MonoBehaviour {
 		
 		if (isHover) {
 			if (arrowTransform.localPosition.y < 0.8f) {
-				arrowTransform.Translate(0, -translateFactor * Time.deltaTime, 0);
+				arrowTransform.Translate(0, translateFactor * Time.deltaTime, 0);
 			}
 			else {
 				isHover = false;
@@ -26,7 +26,7 @@ public class ArrowController : MonoBehaviour {
 		}
 		else {
 			if (arrowTransform.localPosition.y > 0.6f) {
-				arrowTransform.Translate(0, translateFactor * Time.deltaTime, 0);
+				arrowTransform.Translate(0, -translateFactor * Time.deltaTime, 0);
 			}
 			else {
 				isHover = true;

@@ -1,7 +1,8 @@
 /*
- * Sits on each burrow and shows the dig panel when the player enters the burrow's trigger. While
- * DigHandler reports digging, it drains the progress bar; when the bar empties, it hides the panel
- * and stops the player's dig. timeStamp and digInterval are static, so a dig finished at any
+ * Sits on each burrow and shows the dig panel when the player enters the burrow's trigger. The
+ * burrow the player entered last drives the shared bar: while DigHandler reports digging, it drains
+ * the progress bar; when the bar empties, it hides the panel and stops the player's dig.
+ * timeStamp and digInterval are static, so a dig finished at any
  * burrow blocks every burrow from opening the panel for ten seconds. A congratulations menu
  * appears for each completed dig, and further menus are held back for eight seconds afterwards.
  */
@@ -39,6 +40,9 @@ public class BurrowsHandler : MonoBehaviour {
 
     private void LateUpdate () {
 
+        if (diggedBurrow != gameObject) {
+            return;
+        }
         if (digHandler.getDigStatus ()) {
             if (digProgressBar.fillAmount > 0f) {
                 digProgressBar.fillAmount -= Time.deltaTime * digProgressRate;
@@ -92,9 +96,11 @@ public class BurrowsHandler : MonoBehaviour {
 
     private void OnTriggerExit (Collider collisionInfo) {
 
-        digPanel.alpha = 0f;
-        digPanel.interactable = false;
-        digPanel.blocksRaycasts = false;
+        if (collisionInfo.gameObject.CompareTag ("Player")) {
+            digPanel.alpha = 0f;
+            digPanel.interactable = false;
+            digPanel.blocksRaycasts = false;
+        }
 
     }
 

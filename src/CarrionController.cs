@@ -75,6 +75,9 @@ public class CarrionController : MonoBehaviour
 			experienceManager.saveExp(SPAWN_TYPE.CARRION);
 			QuestManager questManager = GameObject.FindGameObjectWithTag("Manager").GetComponent<QuestManager>();
 			questManager.updateQuest("Carrion");
+			eatButtonPanel.interactable = false;
+			eatButtonPanel.blocksRaycasts = false;
+			eatButtonPanel.alpha = 0;
 			Destroy(gameObject);
 		}
 	}

@@ -30,6 +30,7 @@ public class DigHandler : MonoBehaviour {
             // Each splash keeps its plane's x and z, sits 0.2 units above it, and uses the effect
             // prefab's own rotation.
             Vector3 position = new Vector3 (pool[i].transform.position.x, pool[i].transform.position.y + 0.2f, pool[i].transform.position.z);
+            Destroy (water_splash_effects[i]);
             water_splash_effects[i] = Instantiate (watereffect, position, watereffect.transform.rotation) as GameObject;
         }
     }

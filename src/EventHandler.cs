@@ -150,7 +150,7 @@ public class EventHandler : MonoBehaviour
 		healthCheck();
 		eatProgress();
 
-		if(isRepeatAttack && Time.time > attackTimeStamp + attackInterval)
+		if(isRepeatAttack && Time.time > attackTimeStamp + attackInterval && playerUpdatedEnergy - attackEnergy >= 0)
 		{
 			attackTimeStamp = Time.time;
 			newEnergyValue = updateEnergy(attackEnergy,false);
@@ -356,15 +356,15 @@ public class EventHandler : MonoBehaviour
 		playerUpdatedHealth  =  playerBaseHealth + UserPrefs.HealthBarCounter*10  + healthUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel");
 		totalHealth = playerBaseHealth + UserPrefs.HealthBarCounter*10  + healthUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel");
 
-		playerUpdatedEnergy  =  playerBaseEnergy + UserPrefs.EnergyBarCounter*2 + (energyUpgradeIncrement + PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
-		totalEnergy = playerBaseEnergy + UserPrefs.EnergyBarCounter*2   + (energyUpgradeIncrement + PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
+		playerUpdatedEnergy  =  playerBaseEnergy + UserPrefs.EnergyBarCounter*2 + (energyUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
+		totalEnergy = playerBaseEnergy + UserPrefs.EnergyBarCounter*2   + (energyUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
 
 		hungerBar.fillAmount = 1;
 	}
 
 	public void setPlayerStatsOnSleep() {
 		playerUpdatedHealth  =  playerBaseHealth + UserPrefs.HealthBarCounter*2  + healthUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel");
-		totalHealth = playerBaseHealth + UserPrefs.HealthBarCounter  + healthUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel");
+		totalHealth = playerBaseHealth + UserPrefs.HealthBarCounter*2  + healthUpgradeIncrement * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel");
 
 		playerUpdatedEnergy  =  playerBaseEnergy + UserPrefs.EnergyBarCounter*0.5f + (energyUpgradeIncrement + PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
 		totalEnergy = playerBaseEnergy + UserPrefs.EnergyBarCounter*0.5f   + (energyUpgradeIncrement + PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));

@@ -21,11 +21,11 @@ public class HighlightCircleController : MonoBehaviour {
 
     private void Update () {
 
-        if (Vector3.Distance (transform.position, player.transform.position) < detectionRange) {
-            if (player == null) {
-                player = GameObject.FindWithTag ("Player");
-            }
+        if (player == null) {
+            player = GameObject.FindWithTag ("Player");
+        }
 
+        if (Vector3.Distance (transform.position, player.transform.position) < detectionRange) {
             // These checks set the renderer flag only when it changes, not on every frame.
             if (meshRenderer.enabled == false) {
                 meshRenderer.enabled = true;

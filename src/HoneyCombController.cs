@@ -14,7 +14,7 @@ public class HoneyCombController : MonoBehaviour {
 	
 	public bool eatInProgress;
 	
-	private static bool isEaten;
+	private bool isEaten;
 	
 	void Start () {
 		eventHandler = GameObject.Find ("Manager").GetComponent <EventHandler>();

@@ -296,12 +296,10 @@ public class HudMenuListener : MonoBehaviour
     }
     void showTimerTextIndicator()
     {
-        // Each run queues itself twice more, 0.1 seconds later, and the flag is set and cleared
-        // within the same call.
-        this.Invoke("showTimerTextIndicator",.1f);
-        this.isTimerIndicator = true;
-        this.Invoke("showTimerTextIndicator", .1f);
-        this.isTimerIndicator = false;
+        // The first run sets the flag and queues the second, 0.1 seconds later, which clears it.
+        this.isTimerIndicator = !this.isTimerIndicator;
+        if (this.isTimerIndicator)
+            this.Invoke("showTimerTextIndicator", .1f);
     }
     public void ShowSettingMenu()
     {

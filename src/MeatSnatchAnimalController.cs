@@ -478,10 +478,12 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 	
 	public void death() {
 		EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
-		eventHandler.SetExtraScore("+20$");
-		// Each hit on the body calls this again; the kill pays once.
-		if (!isDead) UserPrefs.totalCoins += 20;
-		eventHandler.SetExtraXP("+5XP");
+		// Each hit on the body calls this again; the kill pays and shows it once.
+		if (!isDead) {
+			eventHandler.SetExtraScore("+20$");
+			UserPrefs.totalCoins += 20;
+			eventHandler.SetExtraXP("+5XP");
+		}
 		isDead = true;
 		eatProgressBar.fillAmount = 1;
 		deathAnimation();

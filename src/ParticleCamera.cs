@@ -24,7 +24,12 @@ public class ParticleCamera : MonoBehaviour
 
         StartCoroutine(RenderParticles());
 
-        gameObject.SetActive(false);
+        GetComponent<Camera>().enabled = false;
+    }
+
+    void OnDestroy()
+    {
+        Destroy(_renderTexture);
     }
 
 

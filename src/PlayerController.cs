@@ -125,7 +125,7 @@ public class PlayerController : MonoBehaviour
 	
 	void FixedUpdate()
     {
-        if (joyStick == null && UserPrefs.accelerometerFactor == 2 && !isLevelFinished)
+        if (joyStick == null && !isLevelFinished)
         {
                 joyStick = GameObject.FindWithTag("Joystick").GetComponent<EasyMobileJoystick>(); 
         }
@@ -404,8 +404,8 @@ public class PlayerController : MonoBehaviour
                 else
                 {
                     GameObject levelUnlockMenu = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+                    GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Stealth Power +1.\n Use stealth to silently kill preys.";
                 }
-                GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Stealth Power +1.\n Use stealth to silently kill preys.";
             }
 		}
 	}
@@ -995,7 +995,7 @@ public class PlayerController : MonoBehaviour
 			{
 				Vector3 BloodSplatPos = new Vector3(attackedAnimal.transform.position.x, attackedAnimal.transform.position.y + 0.3f, attackedAnimal.transform.position.z);
                 Instantiate(bloodEffect, attackedAnimal.transform.position, Quaternion.identity);
-                Instantiate(clawEffect, BloodSplatPos, new Quaternion(0,90,0,0));
+                Instantiate(clawEffect, BloodSplatPos, Quaternion.Euler(0,90,0));
                 if (attackedAnimal.GetComponent<Type1NPCAnimalController>() != null)
                 {
                     attackedAnimal.GetComponent<Type1NPCAnimalController>().getHit(0,0);
@@ -1011,7 +1011,7 @@ public class PlayerController : MonoBehaviour
 				Vector3 BloodSplatPos = new Vector3(attackedAnimal.transform.position.x, attackedAnimal.transform.position.y + 0.3f, attackedAnimal.transform.position.z);
                
                 Instantiate(bloodEffect, attackedAnimal.transform.position, Quaternion.identity);
-                Instantiate(clawEffect, BloodSplatPos, new Quaternion(0,90,0,0));
+                Instantiate(clawEffect, BloodSplatPos, Quaternion.Euler(0,90,0));
                 attackedAnimal.GetComponent<Type2NPCAnimalController>().getHit(0,0);
             }
             
@@ -1024,7 +1024,7 @@ public class PlayerController : MonoBehaviour
 				}
 				Vector3 BloodSplatPos = new Vector3(attackedAnimal.transform.position.x, attackedAnimal.transform.position.y + 0.3f, attackedAnimal.transform.position.z);
                 Instantiate(bloodEffect, attackedAnimal.transform.position, Quaternion.identity);
-                Instantiate(clawEffect, BloodSplatPos, new Quaternion(0,90,0,0));
+                Instantiate(clawEffect, BloodSplatPos, Quaternion.Euler(0,90,0));
                 attackedAnimal.GetComponent<Type3NPCAnimalController>().getHit(0, 0);
             }
 

@@ -35,6 +35,10 @@ public class PoolHandler : MonoBehaviour
 
     void LateUpdate()
     {
+        if (diggedBurrow != this.gameObject)
+        {
+            return;
+        }
         if (digHandler.getDigStatus())
         {
             if (digProgressBar.fillAmount > 0)
@@ -72,8 +76,11 @@ public class PoolHandler : MonoBehaviour
 
     void OnTriggerExit(Collider collisionInfo)
     {
-        digPanel.alpha = 0;
-        digPanel.interactable = false;
-        digPanel.blocksRaycasts = false;
+        if (collisionInfo.gameObject.CompareTag("Player"))
+        {
+            digPanel.alpha = 0;
+            digPanel.interactable = false;
+            digPanel.blocksRaycasts = false;
+        }
     }
 }

@@ -155,7 +155,7 @@ public class QuestManager : MonoBehaviour
 
             if (ExperienceManager.currentQuest > 0) //each mission complete tracker
             {
-                SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial::Quest" + (ExperienceManager.currentQuest+1) + "::Complete");
+                SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial::Quest" + ExperienceManager.currentQuest + "::Complete");
             }
 
             UserPrefs.totalCoins += 10; //total coins acheived
@@ -258,7 +258,7 @@ public class QuestManager : MonoBehaviour
     {
         List<string> questThreeIconsTemp = questInfo[ExperienceManager.currentQuest];
         Constants.currentQuestCount = questThreeIconsTemp.Count;
-        selectedQuest = questThreeIconsTemp;
+        selectedQuest = new List<string>(questThreeIconsTemp);
     }
 
     /// <summary>

@@ -31,9 +31,9 @@ public class ScreenShot : MonoBehaviour {
 		
 		
 		var bytes = texture.EncodeToPNG();
+		// The texture is only needed until it is encoded, so it is destroyed before the write.
+		DestroyObject(texture);
 		File.WriteAllBytes(Path.Combine(Application.dataPath, "testscreen-" + count +".png"), bytes);
 		count++;
-		// The texture is only needed until it is encoded, so it is destroyed after the write.
-		DestroyObject(texture);
 	}
 }

@@ -273,11 +273,13 @@ public class SoundManager : SingeltonBase<SoundManager> {
 	{
 		vehicleEngineSoundSource.mute = true;
 		gamePlayEffectsSource.mute = true;
+		rainthunderSoundSource.mute = true;
 	}
 	void UnMuteSound()
 	{
 		vehicleEngineSoundSource.mute = false;
 		gamePlayEffectsSource.mute = false;
+		rainthunderSoundSource.mute = false;
 	}
 	void MuteMusic()
 	{
@@ -315,6 +317,7 @@ public class SoundManager : SingeltonBase<SoundManager> {
 	public void stopRainSound()
 	{
 		rainthunderSoundSource.GetComponent<AudioSource>().Stop();
+		GetComponent<AudioSource>().volume = 1f;
 	}
 	
 	public void setMusicAndSound()

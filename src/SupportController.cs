@@ -109,7 +109,7 @@ public class SupportController : MonoBehaviour {
 	}// End of Start
 
 	void FixedUpdate () {
-		if (joyStick == null && UserPrefs.accelerometerFactor == 2) {
+		if (joyStick == null) {
 			joyStick = GameObject.FindGameObjectWithTag("Joystick").GetComponent<EasyMobileJoystick>();
 		}
 
@@ -141,7 +141,7 @@ public class SupportController : MonoBehaviour {
 		} else if (targetAnimal != null) {
 			if (Vector3.Distance(player.transform.position, supportTransform.position) < retreatFromAttackRange) {
 				if (targetAnimal.CompareTag("Type1Animal")) {
-					if (!Type1Controller.getDeathStatus()) {
+					if (!(Type1Controller != null ? Type1Controller.getDeathStatus() : targetAnimal.GetComponent<MeatSnatchAnimalController>().getDeathStatus())) {
 						attackEnemy();
 					} else {
 						setAttackMode(false);
@@ -162,6 +162,8 @@ public class SupportController : MonoBehaviour {
 			} else {
 				setAttackMode(false);
 			}
+		} else {
+			setAttackMode(false);
 		}
 	}// End of FixedUpdate
 
@@ -187,7 +189,7 @@ public class SupportController : MonoBehaviour {
 				}
 				supportTransform.Rotate (0, Time.deltaTime * collisionTurnSpeed, 0);
 			} else {
-				if (playerCollisionDetection) {
+				if (playerCollisionDetection && Vector3.Distance(supportTransform.position, player.transform.position) >= collisionDistance) {
 					playerCollisionDetection = false;
 				}
 			}

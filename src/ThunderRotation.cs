@@ -47,9 +47,8 @@ public class ThunderRotation : MonoBehaviour {
 			InvokeRepeating("playThunderSound", 0f, 4f);
 			isInvoking = true;
 		} else {
-			// CancelInvoke with no arguments also stops the changeRotation repeat started in
-			// Start, so the pose stops refreshing after thunder is turned off.
-			CancelInvoke();
+			// Only the thunder sound stops; the pose copy started in Start goes on.
+			CancelInvoke("playThunderSound");
 			isInvoking = false;
 		}
 	}

@@ -3,7 +3,8 @@
  * on-screen buttons one at a time. The stage is stored in UserPrefs.tutorialLevel. LoadNext reads
  * it, hides the previous panel, shows the current one, sets button locks through SetTutorial and
  * starts RunAnimation. NextTutHandler raises the stored stage whenever it exceeds
- * UserPrefs.tutorialLevelCheck, and the OK button reaches NextTut, which schedules both.
+ * UserPrefs.tutorialLevelCheck, and the OK button reaches NextTut, which schedules both. The
+ * player's actions and LoadNext set the check to the stage, so only an action advances it.
  */
 using UnityEngine;
 
@@ -79,9 +80,8 @@ public class TutorialScript : MonoBehaviour {
 	
 	public void NextTutHandler()
 	{
-		// The stage advances only while the stored stage is above the check value, and LoadNext
-		// sets the check to stage minus one, so each call after a load advances again. For
-		// example, stage 2 with check 1 becomes 3, loads in 3 s and re-checks in 4 s.
+		// The stage advances only while the stored stage is above the check value; LoadNext sets
+		// the check to the stage, so a call after a load leaves it.
 		if(UserPrefs.tutorialLevel > UserPrefs.tutorialLevelCheck)
 		{
 			UserPrefs.tutorialLevel += 1;
@@ -114,7 +114,7 @@ public class TutorialScript : MonoBehaviour {
 	
 	private void LoadNext()
 	{
-		UserPrefs.tutorialLevelCheck = UserPrefs.tutorialLevel-1;
+		UserPrefs.tutorialLevelCheck = UserPrefs.tutorialLevel;
 		UserPrefs.Save();
 		
 		currTutLevel = UserPrefs.tutorialLevel;
@@ -237,6 +237,7 @@ public class TutorialScript : MonoBehaviour {
 				decrease = true;
 				currBlink ++;
 			}
+			animateCG.alpha = alpha;
 		}
 		else
 		{

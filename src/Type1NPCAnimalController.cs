@@ -827,7 +827,7 @@ public class Type1NPCAnimalController : MonoBehaviour
 
     void playSound(string gameObjectName)
     {
-        string removeSubstring = "Clone";
+        string removeSubstring = "(Clone)";
         int index = gameObjectName.IndexOf(removeSubstring);
         string killedPrey = (index < 0) ? gameObjectName : gameObjectName.Remove(index, removeSubstring.Length);
 
@@ -850,6 +850,9 @@ public class Type1NPCAnimalController : MonoBehaviour
                 break;
             case "Rhino":
                 SingeltonBase<SoundManager>.Instance.PlayPreySound(11);
+                break;
+            case "Elephant":
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(12);
                 break;
             case "Compsognathus":
                 SingeltonBase<SoundManager>.Instance.PlayPreySound(16);

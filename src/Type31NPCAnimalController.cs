@@ -195,6 +195,8 @@ public class Type31NPCAnimalController : MonoBehaviour
 					//Used to prevent default player-animal-direction after rotating.
 					isBoundary = true;
 
+				} else {
+					isBoundary = false;
 				}
 			}
 		}
@@ -256,9 +258,9 @@ public class Type31NPCAnimalController : MonoBehaviour
 	void death()
 	{
 
-		hud.SetExtraScore ("+" + (25.ToString () + "$"));
-		UserPrefs.totalCoins += 25;
 		if (!isDead) {
+			hud.SetExtraScore ("+" + (25.ToString () + "$"));
+			UserPrefs.totalCoins += 25;
 			QuestManager qm = GameObject.FindWithTag ("Manager").GetComponent<QuestManager> ();
 			qm.updateQuest (animalObject.name);
 		}

@@ -206,6 +206,8 @@ public class Type3NPCAnimalController : MonoBehaviour
 
 					//Used to prevent default player-animal-direction after rotating.
 					isBoundary = true;
+				} else {
+					isBoundary = false;
 				}
 			}
 
@@ -320,10 +322,9 @@ public class Type3NPCAnimalController : MonoBehaviour
 			UserPrefs.Save ();
 		}
 
-		hud.SetExtraScore ("+" + (25.ToString () + "$"));
-		UserPrefs.totalCoins += 25;
-
 		if (!isDead) {
+			hud.SetExtraScore ("+" + (25.ToString () + "$"));
+			UserPrefs.totalCoins += 25;
 			QuestManager qm = GameObject.FindWithTag ("Manager").GetComponent<QuestManager> ();
 			qm.updateQuest (animalObject.name);
 		} 

@@ -14,10 +14,12 @@ public class GameplayJobs
 		return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p));
 	}
 
-	[Fact]
-	public void MoveAndRun_WalksTurnsRunsDrainingEnergyAndFamilyFollows()
+	[Theory]
+	[InlineData("2")]
+	[InlineData("1")]
+	public void MoveAndRun_WalksTurnsRunsDrainingEnergyAndFamilyFollows(string controlMode)
 	{
-		using Game game = new Game(Join(Game.Veteran, new[] { "supportAnimal1=True", "Family1Counter=1" }));
+		using Game game = new Game(Join(Game.Veteran, new[] { "supportAnimal1=True", "Family1Counter=1", "accelerometerFactor=" + controlMode }));
 		string output = game.Play(Join(TurnEast, new[] { "show Player", "stick 0 1", "wait 1", "show Player", "tap btn_Run", "wait 1",
 			"show Player", "show EnergyBar", "stick 0 0", "show Player", "wait 3", "show EnergyBar", "show SupportAfricanCheetah1" }));
 		string[] player = Game.AfterEach(output, "show Player");
@@ -31,6 +33,7 @@ public class GameplayJobs
 		Assert.InRange(Game.Number(energy[0], "fill"), 0.8f, 0.99f);
 		Assert.True(Game.Number(energy[1], "fill") > Game.Number(energy[0], "fill"));
 		Assert.True(Game.Number(Game.After(output, "show SupportAfricanCheetah1"), "position") > 4f);
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]
@@ -48,6 +51,14 @@ public class GameplayJobs
 		string[] eatPanel = Game.AfterEach(output, "show EatButtonPanel");
 		Assert.Contains("alpha=1.00", eatPanel[0]);
 		Assert.Contains("alpha=0.00", eatPanel[1]);
+	}
+
+	[Fact]
+	public void Hunt_HeldAttacksStopAtTheEnergyTheyNeedSoItRegeneratesOnRelease()
+	{
+		using Game game = new Game(Game.Veteran);
+		string output = game.Play("press btn_Attack", "wait 210", "release btn_Attack", "wait 3", "show EnergyBar");
+		Assert.InRange(Game.Number(Game.After(output, "show EnergyBar"), "fill"), 0.05f, 0.5f);
 	}
 
 	[Fact]
@@ -243,9 +254,12 @@ public class GameplayJobs
 	public void Carrion_EatenBesideTheMeatSnatchingBearRefillsHungerAndPaysXP()
 	{
 		using Game game = new Game(Game.Veteran);
+		// Eat is released in the frame the bar empties, before the HUD hides the panel itself.
 		string output = game.Play("stick 1 0", "wait 7.2", "stick 0 1", "wait 6.2", "stick 0 0", "show EatButtonPanel", "show HungerBar", "show Bear",
-			"press btn_Eat", "wait 2.3", "release btn_Eat", "show Carrion", "show HungerBar", "show ExperiencePercentage");
-		Assert.Contains("alpha=1.00", Game.After(output, "show EatButtonPanel"));
+			"press btn_Eat", "wait 1.98", "release btn_Eat", "show Carrion", "show HungerBar", "show ExperiencePercentage", "show EatButtonPanel");
+		string[] eatPanel = Game.AfterEach(output, "show EatButtonPanel");
+		Assert.Contains("alpha=1.00", eatPanel[0]);
+		Assert.Contains("alpha=0.00 interactable=False", eatPanel[1]);
 		Assert.Contains("animator=[IsAttack]", Game.After(output, "show Bear"));
 		Assert.DoesNotContain("Exception", output);
 		Assert.Equal("no object Carrion", Game.After(output, "show Carrion"));
@@ -268,14 +282,18 @@ public class GameplayJobs
 		Assert.Equal("38", game.Saved("totalExpEarned"));
 	}
 
-	[Fact]
-	public void Family_AJoinedMemberAttacksThePlayersTarget()
+	[Theory]
+	[InlineData("Fox")]
+	[InlineData("Bear")]
+	public void Family_AJoinedMemberAttacksThePlayersTarget(string target)
 	{
 		using Game game = new Game(Join(Game.Veteran, new[] { "supportAnimal1=True", "Family1Counter=1" }));
-		string output = game.Play("stick 0 1", "wait 3", "stick 0 0", "wait 2", "press btn_Attack", "wait 4", "release btn_Attack",
-			"show SupportAfricanCheetah1", "show Fox/Canvas/HealthBar", "wait 3", "show Fox/Canvas/HealthBar");
+		string[] reach = target == "Fox" ? new[] { "stick 0 1", "wait 3", "stick 0 0", "wait 2" } : new[] { "stick 1 0", "wait 7.2", "stick 0 1", "wait 6.2", "stick 0 0" };
+		string output = game.Play(Join(reach, new[] { "press btn_Attack", "wait 4", "release btn_Attack",
+			"show SupportAfricanCheetah1", "show " + target + "/Canvas/HealthBar", "wait 3", "show " + target + "/Canvas/HealthBar" }));
 		Assert.Contains("IsAttack", Game.After(output, "show SupportAfricanCheetah1"));
-		string[] fox = Game.AfterEach(output, "show Fox/Canvas/HealthBar");
-		Assert.True(Game.Number(fox[1], "slider") < Game.Number(fox[0], "slider") - 0.1f);
+		string[] health = Game.AfterEach(output, "show " + target + "/Canvas/HealthBar");
+		Assert.True(Game.Number(health[1], "slider") < Game.Number(health[0], "slider") - 0.1f);
+		Assert.DoesNotContain("Exception", output);
 	}
 }

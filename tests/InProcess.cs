@@ -1,6 +1,7 @@
 // Rules checked inside the test process by calling the game's classes directly, on the scenes the
 // host loads: the billing stand-in set to paid by this code alone, the quest reset, the experience
-// table, the damage table, and the player-loop rules the jobs rest on.
+// table, the damage table, the animals' call and pay, the player's pick-ups and level-up energy, and
+// the player-loop rules the jobs rest on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -81,6 +82,10 @@ public class InProcess : IDisposable
 		float before = ExperienceManager.totalExpEarned;
 		manager.GetComponent<ExperienceManager>().saveExp(5);
 		Assert.Equal(before + 10, ExperienceManager.totalExpEarned);
+		ExperienceManager.currentQuest = 19;
+		quests.setQuestCount();
+		quests.updateQuest("Hare");
+		Assert.Equal(19, ExperienceManager.currentQuest);
 	}
 
 	[Fact]
@@ -131,6 +136,40 @@ public class InProcess : IDisposable
 		Variables.isAttackBuff = true;
 		try { Assert.Equal(0.3333f, Hit("Fox", 0, 0)); }
 		finally { Variables.isAttackBuff = false; }
+	}
+
+	[Fact]
+	public void Animals_ARespawnedCopyCallsOutAndAKillPaysOnceHoweverOftenTheBodyIsHit()
+	{
+		Play();
+		UnityEngine.Object.Instantiate(Resources.Load("Animals/Buffalo"), new Vector3(0, -1.217f, -30), Quaternion.identity);
+		Run("wait 0.1", "show SoundManager/Effects");
+		Assert.Contains("buffaloSound", Game.After(output.ToString(), "show SoundManager/Effects"));
+		Type3NPCAnimalController hare = GameObject.Find("Hare").GetComponent<Type3NPCAnimalController>();
+		int coins = UserPrefs.totalCoins;
+		for (int i = 0; i < 3; i++)
+		{
+			hare.GetComponentInChildren<Slider>().value = 0.03f;
+			hare.getHit(0, 0);
+		}
+		Assert.Equal(coins + 25, UserPrefs.totalCoins);
+	}
+
+	[Fact]
+	public void Player_AStealthItemUnderTheQuestDetailLeavesTheDialogForLaterAndALevelUpKeepsTheEnergyTotal()
+	{
+		GameObject manager = Play();
+		GameObject detail = GameObject.FindWithTag("QuestDescription");
+		detail.transform.localScale = Vector3.one;
+		GameObject.FindWithTag("Player").transform.position = GameObject.Find("StealthItem").transform.position;
+		Run("wait 0.1");
+		Assert.DoesNotContain("Exception", output.ToString());
+		Assert.True(detail.GetComponent<InstantiatePendingMenu>().Unlock_menu);
+		EventHandler hud = manager.GetComponent<EventHandler>();
+		System.Reflection.FieldInfo total = typeof(EventHandler).GetField("totalEnergy", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		float atStart = (float)total.GetValue(hud);
+		hud.setFullStatsOnLevelUp();
+		Assert.Equal(atStart, (float)total.GetValue(hud));
 	}
 
 	public class Probe : MonoBehaviour

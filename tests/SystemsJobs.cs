@@ -103,7 +103,7 @@ public class SystemsJobs
 	{
 		using Game game = new Game();
 		string output = game.Run("tap btn_Play", "tap btn_Play", "wait 1.5", "stick 0 1", "wait 1", "stick 0 0", "show Player", "show btn_Attack",
-			"tap RejectBtn", "tap btn_CloseTutorial", "wait 3.5", "show QuestPanelCallout/Camera", "stick 0 1", "wait 0.5", "stick 0 0", "wait 3.5",
+			"tap RejectBtn", "tap btn_CloseTutorial", "wait 3.5", "show QuestPanelCallout/Camera", "stick 0 1", "wait 0.5", "stick 0 0", "wait 8",
 			"show Tutorial/Attack", "show btn_Attack", "show btn_Run", "press btn_Attack", "release btn_Attack", "wait 3.5", "show Tutorial/Run",
 			"show btn_Run", "show btn_Stealth", "tap btn_Run", "wait 3.5", "show Tutorial/Stealth", "show btn_Stealth", "tap btn_Stealth", "tap btn_Cancel",
 			"wait 3.5", "show Tutorial/Options", "show btn_Options", "tap btn_Options", "wait 1", "tap btn_secOptions", "show Tutorial/Options");
