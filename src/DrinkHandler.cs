@@ -33,14 +33,11 @@ public class DrinkHandler : MonoBehaviour {
 	}
 	
 	
-	/// <summary>
-	/// Despite their names, these two accessors read and write the shared drink flag.
-	/// </summary>
-	public bool getDigStatus () {
+	public bool getDrinkStatus () {
         return isPlayerDrink;
     }
 	
-    public void setDigStatus (bool drinkStatus) {
+    public void setDrinkStatus (bool drinkStatus) {
         isPlayerDrink = drinkStatus;
     }
 

@@ -8,16 +8,16 @@ public class EffectsManager : MonoBehaviour {
 
     public GameObject[] questPanelGlitterEffect;
     GameObject questPanel;
-    Vector3 tempPos;
-    float val;
+    Vector3 questPanelPosition;
+    float halfPanelWidth;
 
     // Use this for initialization
     void Start () {
 
         questPanel = GameObject.FindWithTag ("QuestPanel");
-        tempPos = GameObject.FindWithTag ("QuestPanel").transform.position;
+        questPanelPosition = GameObject.FindWithTag ("QuestPanel").transform.position;
         // Half the panel width, for example 200 for a panel 400 units wide.
-        val = questPanel.GetComponent<RectTransform> ().rect.width / 2;
+        halfPanelWidth = questPanel.GetComponent<RectTransform> ().rect.width / 2;
 
     }
 

@@ -198,25 +198,25 @@ public class HudMenuListener : MonoBehaviour
             eatobj = GameObject.FindGameObjectsWithTag("eat");
             float distance = Vector3.Distance(eatobj[0].transform.position, GameObject.FindWithTag("Player").transform.position);
             float curDistance = 0;
-            int tempPos = 0;
-            // A linear scan keeps the closest prey in tempPos and its distance in distance.
+            int nearestIndex = 0;
+            // A linear scan keeps the closest prey's index in nearestIndex and its distance in distance.
             for (int i = 1; i < eatobj.Length; i++)
             {
                 curDistance = Vector3.Distance(eatobj[i].transform.position, GameObject.FindWithTag("Player").transform.position);
                 if (curDistance < distance)
                 {
                     distance = curDistance;
-                    tempPos = i;
+                    nearestIndex = i;
                 }
             }
             // Between 8 and 20 units the prey is marked and, once ever, the attack tutorial opens.
             if ((distance > 8) && (distance < 20))
             {
-                GameObject bobj = eatobj[tempPos];
+                GameObject nearestPrey = eatobj[nearestIndex];
                 // Only one splash clone exists at a time, spawned 0.18 units above the prey.
                 if (GameObject.Find("Blood Splash(Clone)") == null)
                 {
-                    Instantiate(Resources.Load("Blood Splash"), new Vector3(bobj.transform.position.x, bobj.transform.position.y + .18f, bobj.transform.position.z), Quaternion.identity);
+                    Instantiate(Resources.Load("Blood Splash"), new Vector3(nearestPrey.transform.position.x, nearestPrey.transform.position.y + .18f, nearestPrey.transform.position.z), Quaternion.identity);
                 }
                 // The shown flag is saved at once, so the tutorial never reappears, and open
                 // tutorial callouts are removed.
@@ -241,7 +241,7 @@ public class HudMenuListener : MonoBehaviour
 					{
 						findNearestEscapeWarn().GetComponent<SphereCollider>().enabled = false;
 					}
-					eatobj [tempPos].gameObject.SendMessage ("runForward");
+					eatobj [nearestIndex].gameObject.SendMessage ("runForward");
 				}
 				if(UserPrefs.currentLevel <= 2 && UserPrefs.currentEpisode == 1)
 				{
@@ -309,21 +309,21 @@ public class HudMenuListener : MonoBehaviour
     GameObject findNearestEscape()
     {
         // Assumes at least one object tagged escape exists and returns the closest to the player.
-        GameObject[] eatobj;
-        eatobj = GameObject.FindGameObjectsWithTag("escape");
-        float distance = Vector3.Distance(eatobj[0].transform.position, GameObject.FindWithTag("Player").transform.position);
+        GameObject[] escapes;
+        escapes = GameObject.FindGameObjectsWithTag("escape");
+        float distance = Vector3.Distance(escapes[0].transform.position, GameObject.FindWithTag("Player").transform.position);
         float curDistance = 0;
-        int tempPos = 0;
-        for (int i = 1; i < eatobj.Length; i++)
+        int nearestIndex = 0;
+        for (int i = 1; i < escapes.Length; i++)
         {
-            curDistance = Vector3.Distance(eatobj[i].transform.position, GameObject.FindWithTag("Player").transform.position);
+            curDistance = Vector3.Distance(escapes[i].transform.position, GameObject.FindWithTag("Player").transform.position);
             if (curDistance < distance)
             {
                 distance = curDistance;
-                tempPos = i;
+                nearestIndex = i;
             }
         }
-        GameObject bobj = eatobj[tempPos];
+        GameObject bobj = escapes[nearestIndex];
         return bobj;
     }
     void DestroyPreviousCallOut()
@@ -344,22 +344,22 @@ public class HudMenuListener : MonoBehaviour
     }
     GameObject findNearestEscapeWarn()
     {
-        GameObject[] eatobj;
+        GameObject[] escapeWarnings;
         // Same scan as findNearestEscape, over objects tagged escapewarning.
-        eatobj = GameObject.FindGameObjectsWithTag("escapewarning");
-        float distance = Vector3.Distance(eatobj[0].transform.position, GameObject.FindWithTag("Player").transform.position);
+        escapeWarnings = GameObject.FindGameObjectsWithTag("escapewarning");
+        float distance = Vector3.Distance(escapeWarnings[0].transform.position, GameObject.FindWithTag("Player").transform.position);
         float curDistance = 0;
-        int tempPos = 0;
-        for (int i = 1; i < eatobj.Length; i++)
+        int nearestIndex = 0;
+        for (int i = 1; i < escapeWarnings.Length; i++)
         {
-            curDistance = Vector3.Distance(eatobj[i].transform.position, GameObject.FindWithTag("Player").transform.position);
+            curDistance = Vector3.Distance(escapeWarnings[i].transform.position, GameObject.FindWithTag("Player").transform.position);
             if (curDistance < distance)
             {
                 distance = curDistance;
-                tempPos = i;
+                nearestIndex = i;
             }
         }
-        GameObject bobj = eatobj[tempPos];
+        GameObject bobj = escapeWarnings[nearestIndex];
         return bobj;
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class OnClickHandlerScript : MonoBehaviour
 {
-	private SubMenusListener sml = new SubMenusListener();
+	private SubMenusListener subMenusListener = new SubMenusListener();
 
 	private void Start()
 	{
@@ -14,6 +14,6 @@ public class OnClickHandlerScript : MonoBehaviour
 
 	public void OnClick(GameObject obj)
 	{
-		this.sml.myOnClick(obj);
+		this.subMenusListener.myOnClick(obj);
 	}
 }

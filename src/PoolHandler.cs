@@ -3,57 +3,57 @@ using UnityEngine.UI;
 
 public class PoolHandler : MonoBehaviour
 {
-    private DrinkHandler digHandler;
-    private static GameObject diggedBurrow;
+    private DrinkHandler drinkHandler;
+    private static GameObject drinkingPool;
     public GameObject digBtn;
 
-    private Image digProgressBar;
-    private CanvasGroup digPanel;
+    private Image drinkProgressBar;
+    private CanvasGroup drinkPanel;
 
     private static float timeStamp;
-    private static float digInterval;
+    private static float drinkInterval;
 
-    private float digProgressRate;
+    private float drinkProgressRate;
 
     // Use this for initialization
     void Start ()
     {
-        digHandler = GameObject.FindWithTag("Manager").GetComponent<DrinkHandler>();
-        digProgressBar = GameObject.FindWithTag("DrinkProgressBar").GetComponent<Image>();
-        digPanel = GameObject.FindWithTag("DrinkButtonPanel").GetComponent<CanvasGroup>();
+        drinkHandler = GameObject.FindWithTag("Manager").GetComponent<DrinkHandler>();
+        drinkProgressBar = GameObject.FindWithTag("DrinkProgressBar").GetComponent<Image>();
+        drinkPanel = GameObject.FindWithTag("DrinkButtonPanel").GetComponent<CanvasGroup>();
 
         timeStamp = Time.time;
 
-        digPanel.alpha = 0;
-        digPanel.interactable = false;
-        digPanel.blocksRaycasts = false;
+        drinkPanel.alpha = 0;
+        drinkPanel.interactable = false;
+        drinkPanel.blocksRaycasts = false;
 
-        digInterval = 10;
+        drinkInterval = 10;
 
-        digProgressRate = 1.35f * 1E-2f;
+        drinkProgressRate = 1.35f * 1E-2f;
     }
 
     void LateUpdate()
     {
-        if (diggedBurrow != this.gameObject)
+        if (drinkingPool != this.gameObject)
         {
             return;
         }
-        if (digHandler.getDigStatus())
+        if (drinkHandler.getDrinkStatus())
         {
-            if (digProgressBar.fillAmount > 0)
+            if (drinkProgressBar.fillAmount > 0)
             {
-                digProgressBar.fillAmount -= (Time.deltaTime * digProgressRate);
+                drinkProgressBar.fillAmount -= (Time.deltaTime * drinkProgressRate);
             }
-            else if (digProgressBar.fillAmount <= 0)
+            else if (drinkProgressBar.fillAmount <= 0)
             {
-                digPanel.interactable = false;
+                drinkPanel.interactable = false;
                 timeStamp = Time.time;
             }      
         }
-        else if (digProgressBar.fillAmount < 1 && digProgressBar.fillAmount > 0)
+        else if (drinkProgressBar.fillAmount < 1 && drinkProgressBar.fillAmount > 0)
         {
-            digProgressBar.fillAmount = 1;
+            drinkProgressBar.fillAmount = 1;
         }
     }
 
@@ -61,13 +61,13 @@ public class PoolHandler : MonoBehaviour
     {
         if (collisionInfo.gameObject.CompareTag("Player"))
         {
-            if (Time.time > timeStamp + digInterval)
+            if (Time.time > timeStamp + drinkInterval)
             {
-                diggedBurrow = this.gameObject;
-                digPanel.alpha = 1;
-                digPanel.interactable = true;
-                digPanel.blocksRaycasts = true;
-                digProgressBar.fillAmount = 1;
+                drinkingPool = this.gameObject;
+                drinkPanel.alpha = 1;
+                drinkPanel.interactable = true;
+                drinkPanel.blocksRaycasts = true;
+                drinkProgressBar.fillAmount = 1;
 
                 Constants.isDiggingDone = true;
             }
@@ -78,9 +78,9 @@ public class PoolHandler : MonoBehaviour
     {
         if (collisionInfo.gameObject.CompareTag("Player"))
         {
-            digPanel.alpha = 0;
-            digPanel.interactable = false;
-            digPanel.blocksRaycasts = false;
+            drinkPanel.alpha = 0;
+            drinkPanel.interactable = false;
+            drinkPanel.blocksRaycasts = false;
         }
     }
 }

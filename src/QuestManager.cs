@@ -256,9 +256,9 @@ public class QuestManager : MonoBehaviour
 
     public void setQuestCount()
     {
-        List<string> questThreeIconsTemp = questInfo[ExperienceManager.currentQuest];
-        Constants.currentQuestCount = questThreeIconsTemp.Count;
-        selectedQuest = new List<string>(questThreeIconsTemp);
+        List<string> questTargets = questInfo[ExperienceManager.currentQuest];
+        Constants.currentQuestCount = questTargets.Count;
+        selectedQuest = new List<string>(questTargets);
     }
 
     /// <summary>

@@ -98,12 +98,12 @@ public class QuestUIListener : MonoBehaviour {
 	ReferenceScript references;
 
 	bool isBlink; 
-	bool fadeHealth;// blinking health panel;
+	bool fadePanel;// blinking quest panel;
 	bool stopBlink; // check if the system once stop blinking.
 
 	void Start () {
 		references = GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>();
-		isBlink = fadeHealth = stopBlink = false;
+		isBlink = fadePanel = stopBlink = false;
 		
 		getspritetextures();
 		GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().loadQuest(); 
@@ -168,24 +168,24 @@ public class QuestUIListener : MonoBehaviour {
 				Invoke ("StopBlinking", 5);
 				stopBlink = true;
 			}
-			if (!fadeHealth)
+			if (!fadePanel)
 			{
 				GetComponent<CanvasGroup>().alpha = 0.5f;
-				fadeHealth = true;
-				Invoke ("ResetFadeHealth", 0.5f);
+				fadePanel = true;
+				Invoke ("ResetFadePanel", 0.5f);
 			}
 		}
 	}
 
-	void ResetFadeHealth()
+	void ResetFadePanel()
 	{
 		GetComponent<CanvasGroup>().alpha = 1;
-		Invoke ("SetFadeHealth", 0.5f);
+		Invoke ("SetFadePanel", 0.5f);
 	}
 	
-	void SetFadeHealth()
+	void SetFadePanel()
 	{
-		fadeHealth = false;
+		fadePanel = false;
 	}
 	
 	void StopBlinking()

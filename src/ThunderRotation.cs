@@ -40,8 +40,8 @@ public class ThunderRotation : MonoBehaviour {
 		change = true;		
 	}
 
-	public void setIsThunderActive(bool dec) {
-		isThunderActive = dec;
+	public void setIsThunderActive(bool isActive) {
+		isThunderActive = isActive;
 		if(isThunderActive) {
 			// The first sound starts at once, then repeats every 4 seconds.
 			InvokeRepeating("playThunderSound", 0f, 4f);
