@@ -32,7 +32,7 @@ public class AttackBuffEffectController : MonoBehaviour {
     private void Start () {
 
         player = GameObject.FindWithTag ("Player");
-        effectTransform.transform.parent = player.transform;
+        effectTransform.parent = player.transform;
         effectTransform.localPosition = new Vector3 (0f, 0.45f, 0f);
 
     }

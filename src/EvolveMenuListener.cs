@@ -35,7 +35,7 @@ public class EvolveMenuListener : MonoBehaviour
 		this.attackBarPanel = GameObject.Find("AttackBarPanel");
 		this.energyBarPanel = GameObject.Find("EnergyBarPanel");
 		this.healthBarPanel = GameObject.Find("HealthBarPanel");
-		((Text)this.coinsLabel.GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
+		this.coinsLabel.GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
 		Debug.LogError("Total Coins on Evolve Menu : " + UserPrefs.totalCoins.ToString());
 		if (base.gameObject.name.Equals("btn_AttackPurchase"))
 		{
@@ -92,8 +92,8 @@ public class EvolveMenuListener : MonoBehaviour
 				{
 					base.gameObject.SetActive(false);
 				}
-				GameObject gameObject = this.attackBarPanel.transform.Find("Attackbar_" + UserPrefs.AttackBarCounter.ToString()).gameObject;
-				((Image)gameObject.GetComponentInChildren<Image>()).sprite = this.references.GetSprite("bar-fill");
+				GameObject bar = this.attackBarPanel.transform.Find("Attackbar_" + UserPrefs.AttackBarCounter.ToString()).gameObject;
+				bar.GetComponentInChildren<Image>().sprite = this.references.GetSprite("bar-fill");
 				this.UpdateLabels();
 			}
 			else if (UserPrefs.totalCoins < Constants.AttackAddPrice)
@@ -118,8 +118,8 @@ public class EvolveMenuListener : MonoBehaviour
 				{
 					base.gameObject.SetActive(false);
 				}
-				GameObject gameObject = this.energyBarPanel.transform.Find("Energybar_" + UserPrefs.EnergyBarCounter.ToString()).gameObject;
-				((Image)gameObject.GetComponentInChildren<Image>()).sprite = this.references.GetSprite("bar-fill");
+				GameObject bar = this.energyBarPanel.transform.Find("Energybar_" + UserPrefs.EnergyBarCounter.ToString()).gameObject;
+				bar.GetComponentInChildren<Image>().sprite = this.references.GetSprite("bar-fill");
 				this.UpdateLabels();
 			}
 			else if (UserPrefs.totalCoins < Constants.EnergyAddPrice)
@@ -144,8 +144,8 @@ public class EvolveMenuListener : MonoBehaviour
 				{
 					base.gameObject.SetActive(false);
 				}
-				GameObject gameObject = this.healthBarPanel.transform.Find("Healthbar_" + UserPrefs.HealthBarCounter.ToString()).gameObject;
-				((Image)gameObject.GetComponentInChildren<Image>()).sprite = this.references.GetSprite("bar-fill");
+				GameObject bar = this.healthBarPanel.transform.Find("Healthbar_" + UserPrefs.HealthBarCounter.ToString()).gameObject;
+				bar.GetComponentInChildren<Image>().sprite = this.references.GetSprite("bar-fill");
 				this.UpdateLabels();
 			}
 			else if (UserPrefs.totalCoins < Constants.HealthAddPrice)
@@ -165,33 +165,33 @@ public class EvolveMenuListener : MonoBehaviour
 
 	public void UpdateCoins()
 	{
-		((Text)this.coinsLabel.GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
+		this.coinsLabel.GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
 	}
 
 	private void UpdateLabels()
 	{
-		((Text)this.coinsLabel.GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
-		((Text)this.healthLabel.GetComponent<Text>()).text = Constants.HealthAddPrice.ToString();
-		((Text)this.attackLabel.GetComponent<Text>()).text = Constants.AttackAddPrice.ToString();
-		((Text)this.energyLabel.GetComponent<Text>()).text = Constants.EnergyAddPrice.ToString();
+		this.coinsLabel.GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
+		this.healthLabel.GetComponent<Text>().text = Constants.HealthAddPrice.ToString();
+		this.attackLabel.GetComponent<Text>().text = Constants.AttackAddPrice.ToString();
+		this.energyLabel.GetComponent<Text>().text = Constants.EnergyAddPrice.ToString();
 	}
 
 	private void InitializeBars()
 	{
 		for (int i = 1; i <= UserPrefs.AttackBarCounter; i++)
 		{
-			GameObject gameObject = this.attackBarPanel.transform.Find("Attackbar_" + i.ToString()).gameObject;
-			((Image)gameObject.GetComponent<Image>()).sprite = this.references.GetSprite("bar-fill");
+			GameObject bar = this.attackBarPanel.transform.Find("Attackbar_" + i.ToString()).gameObject;
+			bar.GetComponent<Image>().sprite = this.references.GetSprite("bar-fill");
 		}
 		for (int j = 1; j <= UserPrefs.EnergyBarCounter; j++)
 		{
-			GameObject gameObject = this.energyBarPanel.transform.Find("Energybar_" + j.ToString()).gameObject;
-			((Image)gameObject.GetComponent<Image>()).sprite = this.references.GetSprite("bar-fill");
+			GameObject bar = this.energyBarPanel.transform.Find("Energybar_" + j.ToString()).gameObject;
+			bar.GetComponent<Image>().sprite = this.references.GetSprite("bar-fill");
 		}
 		for (int k = 1; k <= UserPrefs.HealthBarCounter; k++)
 		{
-			GameObject gameObject = this.healthBarPanel.transform.Find("Healthbar_" + k.ToString()).gameObject;
-			((Image)gameObject.GetComponent<Image>()).sprite = this.references.GetSprite("bar-fill");
+			GameObject bar = this.healthBarPanel.transform.Find("Healthbar_" + k.ToString()).gameObject;
+			bar.GetComponent<Image>().sprite = this.references.GetSprite("bar-fill");
 		}
     }
 

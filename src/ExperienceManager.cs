@@ -139,7 +139,7 @@ public class ExperienceManager : MonoBehaviour {
 		if (GameObject.FindGameObjectWithTag ("QuestDescription").transform.localScale != Vector3.zero) {
 			GameObject.FindGameObjectWithTag("QuestDescription").GetComponent<InstantiatePendingMenu>().Unlock_menu = true;
 		}else{
-			GameObject instanceLevelAnimalUnlock = (GameObject)Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));	
+			Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));	
 		}
 	}
 
@@ -273,7 +273,7 @@ public class ExperienceManager : MonoBehaviour {
 		if (GameObject.FindGameObjectWithTag ("QuestDescription").transform.localScale != Vector3.zero) {
 			GameObject.FindGameObjectWithTag("QuestDescription").GetComponent<InstantiatePendingMenu>().Unlock_menu = true;
 		}else{
-			GameObject newPrefab = (GameObject)Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));
+			Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));
 		}
 	}
 

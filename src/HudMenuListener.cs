@@ -323,8 +323,7 @@ public class HudMenuListener : MonoBehaviour
                 nearestIndex = i;
             }
         }
-        GameObject bobj = escapes[nearestIndex];
-        return bobj;
+        return escapes[nearestIndex];
     }
     void DestroyPreviousCallOut()
     {
@@ -359,7 +358,6 @@ public class HudMenuListener : MonoBehaviour
                 nearestIndex = i;
             }
         }
-        GameObject bobj = escapeWarnings[nearestIndex];
-        return bobj;
+        return escapeWarnings[nearestIndex];
     }
 }

@@ -34,6 +34,6 @@ public class InstantiatePendingMenu : MonoBehaviour {
 	}
 	
 	private void instantiateMenu() {
-		GameObject instanceLevelAnimalUnlock = (GameObject)Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));
+		Instantiate (Resources.Load ("uGUIMenus/LevelAnimalUnlock"));
 	}
 }

@@ -35,7 +35,7 @@ public class MateManager : MonoBehaviour {
 			animal = 1;
 			UserPrefs.Family1Counter = 1;
 		}
-		GameObject mateMessage = (GameObject)Instantiate (Resources.Load ("uGUIMenus/CongratulationsMate"));
+		Instantiate (Resources.Load ("uGUIMenus/CongratulationsMate"));
 		player.GetComponent<PlayerController>().yesAnimation();
 		player.GetComponent<PlayerPosition>().setMatedSupportPosition(animal);
 		player.GetComponent<PlayerController>().supportMatedAnimalCheck(animal);

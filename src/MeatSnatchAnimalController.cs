@@ -659,18 +659,15 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 	 * by its distance to the player
 	 */
 	private float speedCalculation() {
-		float num; 
 		float intendDistance;
 		float speedHigherThanPlayer;
 		
 		intendDistance = Vector3.Distance (player.transform.position, animalTransform.position);
 		speedHigherThanPlayer = intendDistance / 9.3f;
 		if (speedHigherThanPlayer < 1) {
-			num = 1.3f - intendDistance / 9.3f;
-			return num;
+			return 1.3f - intendDistance / 9.3f;
 		} else {
-			num = 0.3f;
-			return num;
+			return 0.3f;
 		}
 	}
 	

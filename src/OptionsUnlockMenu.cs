@@ -290,7 +290,7 @@ public class OptionsUnlockMenu : MonoBehaviour {
         }
         else
         {
-            GameObject objctCongrats = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+            Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
         }
         
     }

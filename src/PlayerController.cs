@@ -356,8 +356,7 @@ public class PlayerController : MonoBehaviour
             AttackPowerUp.powerUpPosition = other.transform.position;
             AttackPowerUp.powerUpRotation = other.transform.rotation;
             GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().savePowerUpTransform(AttackPowerUp);
-            GameObject attackBuffItemDestroy = other.gameObject;
-            Destroy(attackBuffItemDestroy);
+            Destroy(other.gameObject);
 
             
             if (GameObject.FindWithTag("LevelAnimalUnlock") == null)
@@ -370,7 +369,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else
                 {
-                    GameObject levelUnlockMenu = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+                    Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
                     GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Attack Power activated.\n Attack damage enhanced.";
                 }
             }
@@ -391,8 +390,7 @@ public class PlayerController : MonoBehaviour
             stealthPowerUp.powerUpRotation = other.transform.rotation;
             GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().savePowerUpTransform(stealthPowerUp);
             Instantiate(Resources.Load("Effects/StealthEffect1"), other.transform.position, Quaternion.identity);
-            GameObject stealthItemDestroy = other.gameObject;
-            Destroy(stealthItemDestroy);
+            Destroy(other.gameObject);
 
             if (GameObject.FindWithTag("LevelAnimalUnlock") == null)
             {
@@ -403,7 +401,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else
                 {
-                    GameObject levelUnlockMenu = (GameObject)Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
+                    Instantiate(Resources.Load("uGUIMenus/LevelAnimalUnlock"));
                     GameObject.FindWithTag("lbl_LevelAnimalUnlock").GetComponent<Text>().text = "Stealth Power +1.\n Use stealth to silently kill preys.";
                 }
             }

@@ -146,8 +146,7 @@ public class QuestManager : MonoBehaviour
             }
 
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.QUESTCOMPLETIONSOUND);
-            int expTemp = 20 * (ExperienceManager.currentQuest + 1);
-            GetComponent<ExperienceManager>().saveExp(expTemp);
+            GetComponent<ExperienceManager>().saveExp(20 * (ExperienceManager.currentQuest + 1));
 
             ExperienceManager.currentQuest++;
             questUIListenerReference.ShowDescriptionPanel();

@@ -26,7 +26,7 @@ public class RateUsContoller : MonoBehaviour {
         string btnName = this.name;
         // The name's last digit is the count, e.g. a name ending in 4 fills Image1 to Image4; a
         // non-digit yields -1, so both loops run zero times.
-        int index = (System.Int32)(char.GetNumericValue(btnName[btnName.Length-1]));
+        int index = (int)char.GetNumericValue(btnName[btnName.Length-1]);
         for (int i = 1; i <= index; i++)
         {
             string currentStarName = "Image" + i.ToString();

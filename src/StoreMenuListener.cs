@@ -18,7 +18,7 @@ public class StoreMenuListener : MonoBehaviour
 			}
 		}
 		this.coinsLabel = GameObject.FindWithTag("lbl_CoinsStoreMenu");
-		((Text)this.coinsLabel.GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
+		this.coinsLabel.GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
 		Debug.LogError("Total Coins on Store Menu : " + UserPrefs.totalCoins.ToString());
 	}
 
@@ -77,7 +77,7 @@ public class StoreMenuListener : MonoBehaviour
 
 	public void UpdateCoins(int coins)
 	{
-		((Text)GameObject.FindWithTag("lbl_CoinsStoreMenu").GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
+		GameObject.FindWithTag("lbl_CoinsStoreMenu").GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
 		Debug.Log("enter in purchase updated ");
 	}
 
@@ -129,6 +129,6 @@ public class StoreMenuListener : MonoBehaviour
 				GameObject.FindWithTag("sprite_PurchaseAddRemove").SetActive(false);
 			}
 		}
-		((Text)this.coinsLabel.GetComponent<Text>()).text = UserPrefs.totalCoins.ToString();
+		this.coinsLabel.GetComponent<Text>().text = UserPrefs.totalCoins.ToString();
 	}
 }

@@ -9,7 +9,7 @@ public class TotorialListener : MonoBehaviour
 	private void Start()
 	{
 		string text = (Constants.timePerLevel[UserPrefs.currentEpisode - 1, UserPrefs.currentLevel - 1] - 20f).ToString();
-		((Component)this.challengeText).GetComponent<Text>().text = "Complete this levele in " + text + " seconds without any fault to earn bonus points.";
+		this.challengeText.GetComponent<Text>().text = "Complete this levele in " + text + " seconds without any fault to earn bonus points.";
 	}
 
 	private void Update()

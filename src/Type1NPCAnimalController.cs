@@ -362,7 +362,7 @@ public class Type1NPCAnimalController : MonoBehaviour
         if (!animalController.isGrounded)
         {
             moveDirection = Vector3.down * Time.deltaTime;
-            moveDirection.y = Mathf.Clamp(0, 0, 0);
+            moveDirection.y = 0;
             animalController.Move(moveDirection);
         }
 
@@ -392,7 +392,7 @@ public class Type1NPCAnimalController : MonoBehaviour
 
                 animalAnim.SetFloat("Speed", speedCalculation());
                 moveDirection = transform.TransformDirection(Vector3.forward) * (speedCalculation() * chaseSpeed) * Time.deltaTime;
-                moveDirection.y = Mathf.Clamp(0, 0, 0);
+                moveDirection.y = 0;
                 animalController.Move(moveDirection);
                 lastRecordedSpeed = chaseSpeed;
             }
@@ -406,7 +406,7 @@ public class Type1NPCAnimalController : MonoBehaviour
 
             animalAnim.SetFloat("Speed", speedCalculation());
             moveDirection = transform.TransformDirection(Vector3.forward) * (speedCalculation() * chaseSpeed) * Time.deltaTime;
-            moveDirection.y = Mathf.Clamp(0, 0, 0);
+            moveDirection.y = 0;
             animalController.Move(moveDirection);
             lastRecordedSpeed = chaseSpeed;
         }
@@ -810,8 +810,7 @@ public class Type1NPCAnimalController : MonoBehaviour
             float speed = 0.9f - (Vector3.Distance(player.transform.position, animalTransform.position) / 9.3f);
             if (speed < 0.1f)
             {
-                speed = 0.1f;
-                return speed;
+                return 0.1f;
             }
             else
             {
@@ -820,8 +819,7 @@ public class Type1NPCAnimalController : MonoBehaviour
         }
         else
         {
-            float speed = 0.1f;
-            return speed;
+            return 0.1f;
         }
     }
 

@@ -606,16 +606,14 @@ public class Type2NPCAnimalController : MonoBehaviour
 			calculatedSpeed = 0.9f - Vector3.Distance(player.transform.position, animalTransform.position)/9.3f;
 			if (calculatedSpeed < 0.1f)
 			{
-				calculatedSpeed = 0.2f;
-				return calculatedSpeed;
+				return 0.2f;
 			} else
 			{
 				return calculatedSpeed;
 			}
 		} else
 		{
-			calculatedSpeed = 0.1f;
-			return calculatedSpeed;
+			return 0.1f;
 		}
 	}
 

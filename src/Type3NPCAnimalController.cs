@@ -277,15 +277,13 @@ public class Type3NPCAnimalController : MonoBehaviour
 		if ((Vector3.Distance(playerTransform.position,animalTransform.position)/9.3f)<1f){
 			tweakedSpeed = 0.9f - (Vector3.Distance(playerTransform.position,animalTransform.position)/9.3f);
 			if (tweakedSpeed<0.1f){
-				tweakedSpeed = 0.1f;
-				return tweakedSpeed;
+				return 0.1f;
 			}
 			else{return tweakedSpeed;}
 		}
 		else
 		{
-			tweakedSpeed = 0.1f;
-			return tweakedSpeed;			
+			return 0.1f;			
 		}
 	}
 
