@@ -39,10 +39,10 @@ public class CageController : MonoBehaviour {
 				
 				if (UserPrefs.playerID == 0) {
 					transform.FindChild ("OriginalWolf").GetComponent <CageTrappedAnimal>().setAnimalFree ();
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + (20).ToString () + "$");
-					UserPrefs.totalCoins = UserPrefs.totalCoins + 20;
-					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(10);
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + (10).ToString () + "XP");
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + Constants.cageCoins.ToString () + "$");
+					UserPrefs.totalCoins = UserPrefs.totalCoins + Constants.cageCoins;
+					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.cageXP);
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + Constants.cageXP.ToString () + "XP");
 					
 					if (ExperienceManager.currentQuest == 3 || ExperienceManager.currentQuest == 11) {
 						GameObject.FindWithTag("Manager").GetComponent<QuestManager>().updateQuest("CageTrappedOriginalWolf");
@@ -50,10 +50,10 @@ public class CageController : MonoBehaviour {
 				}
 				else if (UserPrefs.playerID == 1) {
 					transform.FindChild ("BigWolf").GetComponent <CageTrappedAnimal>().setAnimalFree ();
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + (20).ToString () + "$");
-					UserPrefs.totalCoins = UserPrefs.totalCoins + 20;
-					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(10);
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + (10).ToString () + "XP");
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + Constants.cageCoins.ToString () + "$");
+					UserPrefs.totalCoins = UserPrefs.totalCoins + Constants.cageCoins;
+					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.cageXP);
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + Constants.cageXP.ToString () + "XP");
 
 					if (ExperienceManager.currentQuest == 3 || ExperienceManager.currentQuest == 11) {
 						GameObject.FindWithTag("Manager").GetComponent<QuestManager>().updateQuest("CageTrappedBigWolf");
@@ -61,10 +61,10 @@ public class CageController : MonoBehaviour {
 				}
 				else if (UserPrefs.playerID == 2) {
 					transform.FindChild ("RoboticWolf").GetComponent <CageTrappedAnimal>().setAnimalFree ();
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + (20).ToString () + "$");
-					UserPrefs.totalCoins = UserPrefs.totalCoins + 20;
-					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(10);
-					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + (10).ToString () + "XP");
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraScore("+" + Constants.cageCoins.ToString () + "$");
+					UserPrefs.totalCoins = UserPrefs.totalCoins + Constants.cageCoins;
+					GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.cageXP);
+					GameObject.FindWithTag("Manager").GetComponent<EventHandler>().SetExtraXP("+" + Constants.cageXP.ToString () + "XP");
 
 					if (ExperienceManager.currentQuest == 3 || ExperienceManager.currentQuest == 11) {
 						GameObject.FindWithTag("Manager").GetComponent<QuestManager>().updateQuest("CageTrappedRoboticWolf");

@@ -582,13 +582,13 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 					if (killedPrey.Equals ("Lion") && !expDelivered) {
 						expDelivered = true;
 						toSpawnObject = new PreyBO();
-						toSpawnObject.animalID = 0;
-						GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(35);
+						toSpawnObject.animalID = (int)Constants.AnimalList.Lion;
+						GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.lionExp);
 					} else if (killedPrey.Equals ("Bear") && !expDelivered) {
 						expDelivered = true;
 						toSpawnObject = new PreyBO();
-						toSpawnObject.animalID = 2;
-						GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(27);
+						toSpawnObject.animalID = (int)Constants.AnimalList.Bear;
+						GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.bearExp);
 					}
 					toSpawnObject.animalPosition = recordedTransform.position;
 					toSpawnObject.animalRotation = recordedTransform.rotation;
@@ -607,7 +607,7 @@ public class MeatSnatchAnimalController : MonoBehaviour {
 	 */
 	public void deliverAttackType1() {
 		if (!playerController.getDeathStatus() && Vector3.Distance(player.transform.position, animalTransform.position) < 3) {
-			GameObject.Find ("Manager").GetComponent<EventHandler>().healthDecrease( animalBaseAttack + 1.5f * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
+			GameObject.Find ("Manager").GetComponent<EventHandler>().healthDecrease( animalBaseAttack + Constants.animalAttackUpgradeFactor * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel"));
 			
 			player.GetComponent<PlayerController> ().setHitTime (Time.time);
 			if (attackCount > 0) {

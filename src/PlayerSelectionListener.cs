@@ -142,19 +142,19 @@ public class PlayerSelectionListener : MonoBehaviour {
 
 		//disable all health attack bars.		
 
-		for(int i = 1; i <= 10; i++)
+		for(int i = 1; i <= Constants.totalNumOfBars; i++)
 		{
 			GameObject p = attackBarPanel.transform.Find("WolfAttackbar_"+i).gameObject;
 			p.GetComponent<Image>().sprite = references.GetSprite("disable");
 		}
-		for(int i = 1; i <= 10; i++)
+		for(int i = 1; i <= Constants.totalNumOfBars; i++)
 		{
 			GameObject p = healthBarPanel.transform.Find("WolfHealthbar_"+i).gameObject;
 			p.GetComponent<Image>().sprite = references.GetSprite("disable");
 		}
 
 		// fill attack bar of the selected Lion
-		for(int i=1; i <= 10; i++)
+		for(int i=1; i <= Constants.totalNumOfBars; i++)
 		{
 			GameObject p =  attackBarPanel.transform.Find("WolfAttackbar_"+i).gameObject;
 		 p.GetComponent<Image>().sprite = references.GetSprite ("bar-filled");

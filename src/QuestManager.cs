@@ -4,7 +4,7 @@ using System.Linq;
 
 public class QuestManager : MonoBehaviour
 {
-    public List<string>[] questInfo = new List<string>[20];
+    public List<string>[] questInfo = new List<string>[Constants.totalQuests];
     private List<string> selectedQuest;
 
     public GameObject[] snatchQuestSpawnLocArr;
@@ -161,7 +161,7 @@ public class QuestManager : MonoBehaviour
             UserPrefs.Save();
 
             //replay/reset quests/missions
-            if (ExperienceManager.currentQuest >= 20) //if missions(20) completed reset all missions
+            if (ExperienceManager.currentQuest >= Constants.totalQuests) //if missions(20) completed reset all missions
             {
                 resetGameQuests(); //reset game function
             }

@@ -72,19 +72,19 @@ public class SpawnManager : MonoBehaviour
     {
         GameObject.FindWithTag("radar").GetComponent<RadarNew>().setSearchFlag();
 
-        if (animal.animalID == 0) // lion
+        if (animal.animalID == (int)Constants.AnimalList.Lion)
         {
             Instantiate(lion, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 2) // bear
+        else if (animal.animalID == (int)Constants.AnimalList.Bear)
         {
             Instantiate(bear, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 3) // zebra
+        else if (animal.animalID == (int)Constants.AnimalList.Zebra)
         {
             Instantiate(zebra, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 4) // buffalo
+        else if (animal.animalID == (int)Constants.AnimalList.Buffalo)
         {
             Instantiate(buffalo, animal.animalPosition, animal.animalRotation);
         }
@@ -96,11 +96,11 @@ public class SpawnManager : MonoBehaviour
         {
             Instantiate(deer, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 9) // wolf
+        else if (animal.animalID == (int)Constants.AnimalList.Wolf)
         {
             Instantiate(wolf, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 10) // hare
+        else if (animal.animalID == (int)Constants.AnimalList.Hare)
         {
             Instantiate(hare, animal.animalPosition, animal.animalRotation);
         }
@@ -112,11 +112,11 @@ public class SpawnManager : MonoBehaviour
         {
             Instantiate(elephant, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 14) // stag
+        else if (animal.animalID == (int)Constants.AnimalList.Stag)
         {
             Instantiate(stag, animal.animalPosition, animal.animalRotation);
         }
-        else if (animal.animalID == 15) // sheep
+        else if (animal.animalID == (int)Constants.AnimalList.Sheep)
         {
             Instantiate(sheep, animal.animalPosition, animal.animalRotation);
         }

@@ -524,8 +524,8 @@ public class Type1NPCAnimalController : MonoBehaviour
                 UserPrefs.Save();
             }
 
-            hud.SetExtraScore("+" + 75.ToString() + "$");
-            UserPrefs.totalCoins += 75;
+            hud.SetExtraScore("+" + Constants.type1KillCoins.ToString() + "$");
+            UserPrefs.totalCoins += Constants.type1KillCoins;
 
             hud.SetExtraXP("+5XP");
 
@@ -576,12 +576,12 @@ public class Type1NPCAnimalController : MonoBehaviour
         if (!isEaten)
         {
 
-            hud.SetExtraScore("+" + 20.ToString() + "$");
-            UserPrefs.totalCoins += 20;
+            hud.SetExtraScore("+" + Constants.type1EatCoins.ToString() + "$");
+            UserPrefs.totalCoins += Constants.type1EatCoins;
 
 
-            GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(5);
-            hud.SetExtraXP("+" + 5.ToString() + "XP");
+            GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.type1EatXP);
+            hud.SetExtraXP("+" + Constants.type1EatXP.ToString() + "XP");
 
             isEaten = true;
             GameObject.FindWithTag("Manager").GetComponent<SpawnManager>().saveAnimalTransform(toSpawnObject);
@@ -650,9 +650,9 @@ public class Type1NPCAnimalController : MonoBehaviour
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
-                        toSpawnObject.animalID = 0;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(35);
-                        hud.SetExtraXP("+" + 35 + "XP");
+                        toSpawnObject.animalID = (int)Constants.AnimalList.Lion;
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.lionExp);
+                        hud.SetExtraXP("+" + Constants.lionExp + "XP");
                     }
                     else if (killedPrey.Equals("Lioness") && !expDelivered)
                     {
@@ -666,89 +666,89 @@ public class Type1NPCAnimalController : MonoBehaviour
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
-                        toSpawnObject.animalID = 2;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(27);
-                        hud.SetExtraXP("+" + 27 + "XP");
+                        toSpawnObject.animalID = (int)Constants.AnimalList.Bear;
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.bearExp);
+                        hud.SetExtraXP("+" + Constants.bearExp + "XP");
                     }
                     else if (killedPrey.Equals("Zebra") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
-                        toSpawnObject.animalID = 3;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(17);
-                        hud.SetExtraXP("+" + 17 + "XP");
+                        toSpawnObject.animalID = (int)Constants.AnimalList.Zebra;
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.zebraExp);
+                        hud.SetExtraXP("+" + Constants.zebraExp + "XP");
                     }
                     else if (killedPrey.Equals("Buffalo") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
-                        toSpawnObject.animalID = 4;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(22);
-                        hud.SetExtraXP("+" + 22 + "XP");
+                        toSpawnObject.animalID = (int)Constants.AnimalList.Buffalo;
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.buffaloExp);
+                        hud.SetExtraXP("+" + Constants.buffaloExp + "XP");
                     }
                     else if (killedPrey.Equals("Rhino") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 12;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(47);
-                        hud.SetExtraXP("+" + 47.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.rhinoExp);
+                        hud.SetExtraXP("+" + Constants.rhinoExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Elephant") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 13;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(42);
-                        hud.SetExtraXP("+" + 42.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.elephantExp);
+                        hud.SetExtraXP("+" + Constants.elephantExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Velociraptor") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 17;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(25);
-                        hud.SetExtraXP("+" + 25.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.velociraptorExp);
+                        hud.SetExtraXP("+" + Constants.velociraptorExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Compsognathus") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 18;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(22);
-                        hud.SetExtraXP("+" + 22.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.compsognathusExp);
+                        hud.SetExtraXP("+" + Constants.compsognathusExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Diplodocus") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 19;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(38);
-                        hud.SetExtraXP("+" + 38.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.diplodocusExp);
+                        hud.SetExtraXP("+" + Constants.diplodocusExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Stegosaurus") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 21;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(35);
-                        hud.SetExtraXP("+" + 35.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.stegosaurusExp);
+                        hud.SetExtraXP("+" + Constants.stegosaurusExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Parasaurolophus") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 20;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(30);
-                        hud.SetExtraXP("+" + 30.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.parasaurolophusExp);
+                        hud.SetExtraXP("+" + Constants.parasaurolophusExp.ToString() + "XP");
                     }
                     else if (killedPrey.Equals("Sabertooth") && !expDelivered)
                     {
                         expDelivered = true;
                         toSpawnObject = new PreyBO();
                         toSpawnObject.animalID = 22;
-                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(30);
-                        hud.SetExtraXP("+" + 30.ToString() + "XP");
+                        GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.sabertoothExp);
+                        hud.SetExtraXP("+" + Constants.sabertoothExp.ToString() + "XP");
                     }
 
                     toSpawnObject.animalPosition = recordedTransform.position;
@@ -771,15 +771,15 @@ public class Type1NPCAnimalController : MonoBehaviour
             {
                 if (animalObject.name.Contains("Rhino"))
                 {
-                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(rhinoBaseAttack + (1.5f * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * 5));
+                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(rhinoBaseAttack + (Constants.animalAttackUpgradeFactor * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * Constants.questIterationDamageFactor));
                 }
                 else if (animalObject.name.Contains("Elephant"))
                 {
-                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(elephantBaseAttack + (1.5f * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * 5));
+                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(elephantBaseAttack + (Constants.animalAttackUpgradeFactor * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * Constants.questIterationDamageFactor));
                 }
                 else
                 {
-                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(animalBaseAttack + (1.5f * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * 5));
+                    GameObject.FindWithTag("Manager").GetComponent<EventHandler>().healthDecrease(animalBaseAttack + (Constants.animalAttackUpgradeFactor * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel")) + (UserPrefs.questIterations * Constants.questIterationDamageFactor));
                 }
 
                 player.GetComponent<PlayerController>().setHitTime(Time.time);
@@ -832,19 +832,19 @@ public class Type1NPCAnimalController : MonoBehaviour
         switch (killedPrey)
         {
             case "Lion":
-                SingeltonBase<SoundManager>.Instance.PlayPreySound(0);
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(Constants.SoundIndex.Lion);
                 break;
             case "Lioness":
-                SingeltonBase<SoundManager>.Instance.PlayPreySound(0);
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(Constants.SoundIndex.Lion);
                 break;
             case "Bear":
-                SingeltonBase<SoundManager>.Instance.PlayPreySound(1);
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(Constants.SoundIndex.Bear);
                 break;
             case "Zebra":
-                SingeltonBase<SoundManager>.Instance.PlayPreySound(2);
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(Constants.SoundIndex.Zebra);
                 break;
             case "Buffalo":
-                SingeltonBase<SoundManager>.Instance.PlayPreySound(3);
+                SingeltonBase<SoundManager>.Instance.PlayPreySound(Constants.SoundIndex.Buffalo);
                 break;
             case "Rhino":
                 SingeltonBase<SoundManager>.Instance.PlayPreySound(11);

@@ -393,8 +393,8 @@ public class Type2NPCAnimalController : MonoBehaviour
             }
 
             EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
-            eventHandler.SetExtraScore ("+" + (50).ToString () + "$");
-            UserPrefs.totalCoins += 50;
+            eventHandler.SetExtraScore ("+" + Constants.type2KillCoins.ToString () + "$");
+            UserPrefs.totalCoins += Constants.type2KillCoins;
 
             isDead = true;
             eatProgressBar.fillAmount = 1f;
@@ -445,10 +445,10 @@ public class Type2NPCAnimalController : MonoBehaviour
 		if (isEaten == false)
 		{
 			EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
-			eventHandler.SetExtraScore ("+" + (10).ToString () + "$");
-			UserPrefs.totalCoins += 10;
-			GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (3);
-			eventHandler.SetExtraXP ("+" + (3).ToString () + "XP");
+			eventHandler.SetExtraScore ("+" + Constants.type2EatCoins.ToString () + "$");
+			UserPrefs.totalCoins += Constants.type2EatCoins;
+			GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.type2EatXP);
+			eventHandler.SetExtraXP ("+" + Constants.type2EatXP.ToString () + "XP");
 			isEaten = true;
 			GameObject.FindWithTag ("Manager").GetComponent<SpawnManager> ().saveAnimalTransform (toSpawnObject);
 			healthManager.killenemy(animalObject);
@@ -502,7 +502,7 @@ public class Type2NPCAnimalController : MonoBehaviour
 		{
 			if (Vector3.Distance(player.transform.position, animalTransform.position) < 5f)
             {
-				GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ().healthDecrease (animalBaseAttack + 1.5f * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel") + UserPrefs.questIterations * 5);
+				GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ().healthDecrease (animalBaseAttack + Constants.animalAttackUpgradeFactor * PreviewLabs.PlayerPrefs.GetInt("currentExpLevel") + UserPrefs.questIterations * Constants.questIterationDamageFactor);
                 player.GetComponent<PlayerController>().setHitTime(Time.time);
                 if (attackCount > 0)
                 {
@@ -535,33 +535,33 @@ public class Type2NPCAnimalController : MonoBehaviour
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = 5;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (14);
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.foxExp);
 				EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
-				eventHandler.SetExtraXP ("+" + 14 + "XP");
+				eventHandler.SetExtraXP ("+" + Constants.foxExp + "XP");
 			} 
 			else if (killedPrey.Equals("Anaconda") && expDelivered == false)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = 6;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (18);
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.snakeExp);
 				EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
-				eventHandler.SetExtraXP ("+" + 18 + "XP");
+				eventHandler.SetExtraXP ("+" + Constants.snakeExp + "XP");
 			} 
 			else if (killedPrey.Equals("Deer") && expDelivered == false)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = 7;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (11);
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.deerExp);
 				EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
-				eventHandler.SetExtraXP ("+" + 11 + "XP");
+				eventHandler.SetExtraXP ("+" + Constants.deerExp + "XP");
 			} else if (killedPrey.Equals("WildCat") && expDelivered == false)
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = 8;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (9);
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.wildCatExp);
 				EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
 				eventHandler.SetExtraXP ("+" + 11 + "XP");
 			} 
@@ -569,28 +569,28 @@ public class Type2NPCAnimalController : MonoBehaviour
 			{
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
-				toSpawnObject.animalID = 9;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (24);
+				toSpawnObject.animalID = (int)Constants.AnimalList.Wolf;
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.wolfExp);
 				EventHandler eventHandler = GameObject.FindWithTag ("Manager").GetComponent<EventHandler> ();
-				eventHandler.SetExtraXP ("+" + 24 + "XP");
+				eventHandler.SetExtraXP ("+" + Constants.wolfExp + "XP");
 			} 
             else if (killedPrey.Equals("Stag") && expDelivered == false)
             {
                 expDelivered = true;
                 toSpawnObject = new PreyBO();
-                toSpawnObject.animalID = 14;
-                GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(20);
+                toSpawnObject.animalID = (int)Constants.AnimalList.Stag;
+                GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.stagExp);
                 EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
-                eventHandler.SetExtraXP("+" + 20 + "XP");
+                eventHandler.SetExtraXP("+" + Constants.stagExp + "XP");
             }
             else if (killedPrey.Equals("Goat") && expDelivered == false)
             {
                 expDelivered = true;
                 toSpawnObject = new PreyBO();
                 toSpawnObject.animalID = 16;
-                GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(16);
+                GameObject.FindWithTag("Manager").GetComponent<ExperienceManager>().saveExp(Constants.goatExp);
                 EventHandler eventHandler = GameObject.FindWithTag("Manager").GetComponent<EventHandler>();
-                eventHandler.SetExtraXP("+" + 16 + "XP");
+                eventHandler.SetExtraXP("+" + Constants.goatExp + "XP");
             }
             toSpawnObject.animalPosition = recordedTransform.position;
 			toSpawnObject.animalRotation = recordedTransform.rotation;
@@ -625,7 +625,7 @@ public class Type2NPCAnimalController : MonoBehaviour
 		switch(killedPrey)
 		{
 		case "Wolf":
-			SingeltonBase<SoundManager>.Instance.PlayPreySound (4);
+			SingeltonBase<SoundManager>.Instance.PlayPreySound (Constants.SoundIndex.Wolf);
 			break;
 		case "Fox":
 			SingeltonBase<SoundManager>.Instance.PlayPreySound (5);

@@ -259,8 +259,8 @@ public class Type31NPCAnimalController : MonoBehaviour
 	{
 
 		if (!isDead) {
-			hud.SetExtraScore ("+" + (25.ToString () + "$"));
-			UserPrefs.totalCoins += 25;
+			hud.SetExtraScore ("+" + (Constants.type3KillCoins.ToString () + "$"));
+			UserPrefs.totalCoins += Constants.type3KillCoins;
 			QuestManager qm = GameObject.FindWithTag ("Manager").GetComponent<QuestManager> ();
 			qm.updateQuest (animalObject.name);
 		}
@@ -287,11 +287,11 @@ public class Type31NPCAnimalController : MonoBehaviour
 	{
 		if (!isEaten) {
 
-			hud.SetExtraScore ("+" + (5.ToString () + "$"));
-			UserPrefs.totalCoins += 5;
+			hud.SetExtraScore ("+" + (Constants.type3EatCoins.ToString () + "$"));
+			UserPrefs.totalCoins += Constants.type3EatCoins;
 
-			GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (2);
-			hud.SetExtraXP ("+" + 2.ToString () + "XP");
+			GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.type3EatXP);
+			hud.SetExtraXP ("+" + Constants.type3EatXP.ToString () + "XP");
 
 			isEaten = true;
 			GameObject.FindWithTag ("Manager").GetComponent<SpawnManager> ().saveAnimalTransform (toSpawnObject);
@@ -328,29 +328,29 @@ public class Type31NPCAnimalController : MonoBehaviour
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Hare;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (8);
-				hud.SetExtraXP ("+" + 8 + "XP");
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.hareExp);
+				hud.SetExtraXP ("+" + Constants.hareExp + "XP");
 			}
 			else if (match.Equals ("Rat") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Rat;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (3);
-				hud.SetExtraXP ("+" + 3 + "XP");
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.ratExp);
+				hud.SetExtraXP ("+" + Constants.ratExp + "XP");
 			}
 			else if (match.Equals ("Sheep") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Sheep;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (10);
-				hud.SetExtraXP ("+" + 10 + "XP");
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.sheepExp);
+				hud.SetExtraXP ("+" + Constants.sheepExp + "XP");
 			}
 			else if (match.Equals ("Buffalo") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Buffalo;
-				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (22);
-				hud.SetExtraXP ("+" + 22 + "XP");
+				GameObject.FindWithTag ("Manager").GetComponent<ExperienceManager> ().saveExp (Constants.buffaloExp);
+				hud.SetExtraXP ("+" + Constants.buffaloExp + "XP");
 			}
 
 

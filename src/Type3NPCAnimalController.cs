@@ -321,8 +321,8 @@ public class Type3NPCAnimalController : MonoBehaviour
 		}
 
 		if (!isDead) {
-			hud.SetExtraScore ("+" + (25.ToString () + "$"));
-			UserPrefs.totalCoins += 25;
+			hud.SetExtraScore ("+" + (Constants.type3KillCoins.ToString () + "$"));
+			UserPrefs.totalCoins += Constants.type3KillCoins;
 			QuestManager qm = GameObject.FindWithTag ("Manager").GetComponent<QuestManager> ();
 			qm.updateQuest (animalObject.name);
 		} 
@@ -369,10 +369,10 @@ public class Type3NPCAnimalController : MonoBehaviour
 	{
 		if (!isEaten) {
 
-			hud.SetExtraScore ("+" + (5.ToString () + "$"));
-			UserPrefs.totalCoins += 5;
-			expManager.saveExp (2);
-			hud.SetExtraXP ("+" + 2.ToString () + "XP");
+			hud.SetExtraScore ("+" + (Constants.type3EatCoins.ToString () + "$"));
+			UserPrefs.totalCoins += Constants.type3EatCoins;
+			expManager.saveExp (Constants.type3EatXP);
+			hud.SetExtraXP ("+" + Constants.type3EatXP.ToString () + "XP");
 
 			isEaten = true;
 			GameObject.FindWithTag ("Manager").GetComponent<SpawnManager> ().saveAnimalTransform (toSpawnObject);
@@ -407,64 +407,64 @@ public class Type3NPCAnimalController : MonoBehaviour
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Hare;
-				expManager.saveExp (8);
-				hud.SetExtraXP ("+" + 8 + "XP");
+				expManager.saveExp (Constants.hareExp);
+				hud.SetExtraXP ("+" + Constants.hareExp + "XP");
 			}
 			else if (match.Equals ("Rat") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Rat;
-				expManager.saveExp (3);
-				hud.SetExtraXP ("+" + 3 + "XP");
+				expManager.saveExp (Constants.ratExp);
+				hud.SetExtraXP ("+" + Constants.ratExp + "XP");
 			}
 			else if (match.Equals ("Sheep") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Sheep;
-				expManager.saveExp (10);
-				hud.SetExtraXP ("+" + 10 + "XP");
+				expManager.saveExp (Constants.sheepExp);
+				hud.SetExtraXP ("+" + Constants.sheepExp + "XP");
 			}
 			else if (match.Equals ("Buffalo") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Buffalo;
-				expManager.saveExp (22);
-				hud.SetExtraXP ("+" + 22 + "XP");
+				expManager.saveExp (Constants.buffaloExp);
+				hud.SetExtraXP ("+" + Constants.buffaloExp + "XP");
 			}
 			else if (match.Equals ("Lion") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Lion;
-				expManager.saveExp (35);
-				hud.SetExtraXP ("+" + 35 + "XP");
+				expManager.saveExp (Constants.lionExp);
+				hud.SetExtraXP ("+" + Constants.lionExp + "XP");
 			}
 			else if (match.Equals ("Wolf") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Wolf;
-				expManager.saveExp (24);
-				hud.SetExtraXP ("+" + 24 + "XP");
+				expManager.saveExp (Constants.wolfExp);
+				hud.SetExtraXP ("+" + Constants.wolfExp + "XP");
 			}
 			else if (match.Equals ("Stag") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Stag;
-				expManager.saveExp (20);
-				hud.SetExtraXP ("+" + 20 + "XP");
+				expManager.saveExp (Constants.stagExp);
+				hud.SetExtraXP ("+" + Constants.stagExp + "XP");
 			}
 			else if (match.Equals ("Zebra") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Zebra;
-				expManager.saveExp (17);
-				hud.SetExtraXP ("+" + 17 + "XP");
+				expManager.saveExp (Constants.zebraExp);
+				hud.SetExtraXP ("+" + Constants.zebraExp + "XP");
 			}
 			else if (match.Equals ("Bear") && !expDelivered) {
 				expDelivered = true;
 				toSpawnObject = new PreyBO ();
 				toSpawnObject.animalID = (int)Constants.AnimalList.Bear;
-				expManager.saveExp (27);
-				hud.SetExtraXP ("+" + 27 + "XP");
+				expManager.saveExp (Constants.bearExp);
+				hud.SetExtraXP ("+" + Constants.bearExp + "XP");
 			} 
 			toSpawnObject.animalPosition = recordedTransform.position;
 			toSpawnObject.animalRotation = recordedTransform.rotation;
