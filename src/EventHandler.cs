@@ -391,7 +391,7 @@ public class EventHandler : MonoBehaviour
 		{
 			GameObject.FindWithTag("Manager").GetComponent<StealthManager>().turnStealthOn();
 			GameObject.FindWithTag("Manager").GetComponent<StealthManager>().decrementStealthCount();
-			GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displatytStealthLabelCount();
+			GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displayStealthLabelCount();
 		}
 		else if(UserPrefs.stealthCounter <= 0)
 		{

@@ -381,7 +381,7 @@ public class PlayerController : MonoBehaviour
             if (UserPrefs.stealthCounter < 5)
             {
                 GameObject.FindWithTag("Manager").GetComponent<StealthManager>().incrementStealhCount();
-                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displatytStealthLabelCount();
+                GameObject.FindWithTag("Manager").GetComponent<StealthManager>().displayStealthLabelCount();
             }
 
             PowerUpBO stealthPowerUp = new PowerUpBO();

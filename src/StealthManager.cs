@@ -9,7 +9,7 @@ public class StealthManager : MonoBehaviour
 {
 	void Start()
 	{
-		displatytStealthLabelCount();
+		displayStealthLabelCount();
 	}
 
 	public void turnStealthOn()
@@ -33,7 +33,7 @@ public class StealthManager : MonoBehaviour
 		UserPrefs.Save();
 	}
 
-	public void displatytStealthLabelCount()
+	public void displayStealthLabelCount()
 	{
 		GameObject.FindWithTag("lbl_StealthCounter").GetComponent<Text>().text = UserPrefs.stealthCounter.ToString();
 	}
